@@ -1,0 +1,59 @@
+// Stand-in for the Unity engine's immediate-mode GUILayout: answers the text the host typed and the buttons it pressed (Host.TypeText, Host.PressGUIButton).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GUILayoutOption
+	{
+		internal readonly float height;
+
+		internal GUILayoutOption(float height)
+		{
+			this.height = height;
+		}
+	}
+
+	public static class GUILayout
+	{
+		internal static string typed;
+		internal static bool typedRead;
+		internal static readonly List<string> pressed = new List<string>();
+
+		public static void BeginArea(Rect screenRect)
+		{
+		}
+
+		public static void EndArea()
+		{
+		}
+
+		public static string TextField(string text, params GUILayoutOption[] options)
+		{
+			if (typed == null)
+			{
+				return text;
+			}
+			typedRead = true;
+			return typed;
+		}
+
+		public static bool Button(string text, params GUILayoutOption[] options)
+		{
+			return pressed.Remove(text);
+		}
+
+		public static GUILayoutOption Height(float height)
+		{
+			return new GUILayoutOption(height);
+		}
+
+		internal static void EndGUI()
+		{
+			if (typedRead)
+			{
+				typed = null;
+				typedRead = false;
+			}
+		}
+	}
+}
