@@ -36,7 +36,7 @@ public class WaterEnginesCreator : MonoBehaviour
 
 	private void Start()
 	{		
-		if(Menu.Instance != null &&Menu.Instance.Data.Settings.WaterQuality==UserData.QualitySetting.Low)
+		if(Menu.Instance != null &&Menu.Instance.Data.Settings.WaterQuality==MenuValue.Low)
 		{
 			Destroy(gameObject);
 			return; 

@@ -30,16 +30,17 @@ namespace BattleGroupModel
         public int InitialHealth { get; set; }
 
 
+        [NonSerialized]
+        EnemySpawnCache cache;
+
         public void UpdateCache(WorldObjects worldObjects)
         {
+            this.cache = new EnemySpawnCache(this, worldObjects);
         }
 
-        /// <summary>
-        /// Always returns null here, so callers must handle no cached movement.
-        /// </summary>
         public EnemyPositions GetMovementCacheForSpawn(EnemySpawn spawn)
         {
-            return null;
+            return this.cache == null ? null : this.cache.GetPositionsForSpawn(spawn);
         }
     }
 }

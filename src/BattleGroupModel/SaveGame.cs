@@ -307,7 +307,7 @@ namespace BattleGroupModel
 
         public ProgressionPlayerShip GetShip(PlayerCraftType craftType)
         {
-            if (this.Ships == null || craftType == PlayerCraftType.NotSelected)
+            if (this.Ships == null || craftType == PlayerCraftType.None)
             {
                 return null;
             }

@@ -1,6 +1,6 @@
+using BattleGroupModel;
 using UnityEngine;
 using System.Collections.Generic;
-using Battlegroup.NativeInterface;
 using System.Linq;
 
 public delegate void SendWeaponFire(int x, int y, int weaponID);
@@ -282,7 +282,7 @@ namespace BattleGroupModel
         {
             // A missing spawn or CraftType.None leaves that position empty, so GetCraft returns
             // null for it.
-            if (spawn == null || spawn.CraftType == CraftType.None) return;
+            if (spawn == null || spawn.CraftType == PlayerCraftType.None) return;
             
             IPlayerCraft craft = this.playerCraftFactory.CreateObject(this, spawn, craftPos, position, ability1Unlocked, ability2Unlocked);
             this.playerCraftByPosition.Add(craftPos, craft);

@@ -26,7 +26,7 @@ public class BuildTests
 		UIPanel panel = bar.GetComponent<UIPanel>();
 		Assert.Equal(0f, panel.alpha);
 
-		messageBar.Show("Hello", Color.red);
+		messageBar.Show("Hello", Color.white);
 		Assert.Equal("Hello", text.text);
 		Host.Run(0.5f, 0.1f);
 		Assert.InRange(panel.alpha, 0.3f, 0.7f);

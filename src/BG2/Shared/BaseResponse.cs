@@ -1,0 +1,7 @@
+namespace BG2.Shared
+{
+	public class BaseResponse
+	{
+		public bool Success { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace BG2.Shared
+{
+	public enum EventType
+	{
+		Undefined
+	}
+}

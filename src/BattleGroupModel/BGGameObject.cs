@@ -1,0 +1,6 @@
+namespace BattleGroupModel
+{
+    public class BGGameObject
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace BattleGroupModel
+{
+    public class EnemyCraftDamageInfo
+    {
+        public EnemyCraftDamageInfo()
+        {
+        }
+
+        public int Damage { get; set; }
+
+        public EnemyType EnemyType { get; set; }
+    }
+}

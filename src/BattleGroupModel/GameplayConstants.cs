@@ -1,0 +1,12 @@
+using System;
+
+namespace BattleGroupModel
+{
+    [Serializable]
+    public class GameplayConstants
+    {
+        public GameplayConstants()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace BattleGroupModel
+{
+    [Serializable]
+    public class LaunchPositionForward
+    {
+    }
+}

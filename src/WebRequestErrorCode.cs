@@ -1,0 +1,6 @@
+public enum WebRequestErrorCode
+{
+	None,
+	UnknownError,
+	Unauthorized
+}
