@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
+using System.Reflection;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using BattleGroupModel;
 using Newtonsoft.Json;
@@ -35,11 +38,13 @@ public class LevelLoading
 
 	private LevelLoading()
 	{
+		string levelText = LoadText("Levels/LevelSpawnData");
 		XmlSerializer serializer = new XmlSerializer(typeof(LevelSpawnData));
-		using (StringReader reader = new StringReader(LoadText("Levels/LevelSpawnData")))
+		using (StringReader reader = new StringReader(levelText))
 		{
 			LevelSpawnData = (LevelSpawnData)serializer.Deserialize(reader);
 		}
+		ReadPathProperties(levelText);
 		LevelSpawnData.PostSerialize();
 		LinkLevelsToGroups();
 
@@ -56,6 +61,29 @@ public class LevelLoading
 			throw new FileNotFoundException(string.Format("Missing data file: {0}", path));
 		}
 		return asset.text;
+	}
+
+	/// <summary>
+	/// An EnemyPath is a list, so XmlSerializer reads only its points; the path's own properties
+	/// (Tag, EnemyType...) are attributes of its element, set here by name.
+	/// </summary>
+	private void ReadPathProperties(string levelText)
+	{
+		XElement paths = XDocument.Parse(levelText).Root.Element("Paths");
+		if (paths == null)
+		{
+			return;
+		}
+		int index = 0;
+		foreach (XElement element in paths.Elements())
+		{
+			EnemyPath path = LevelSpawnData.Paths[index++];
+			foreach (XAttribute attribute in element.Attributes())
+			{
+				PropertyInfo property = typeof(EnemyPath).GetProperty(attribute.Name.LocalName);
+				property.SetValue(path, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(attribute.Value), null);
+			}
+		}
 	}
 
 	/// <summary>

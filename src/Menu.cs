@@ -29,11 +29,12 @@ public class Menu : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
-		Data = new MenuData();
 
 		EventManager.Get().Add("OnMenuButtonPressed", OnMenuButtonPressed);
 		EventManager.Get().Add("StopGame", OnStopGame);
 		EventManager.Get().Add("Yes Enable Everyplay", OnEnableEveryplay);
+		// After the EventManager exists, so the achievement counters register their listeners.
+		Data = new MenuData();
 	}
 
 	void OnDestroy()

@@ -8,6 +8,7 @@ public class MenuData
 		Settings = new MenuSettings();
 		Settings.ParticleDensity = MenuValue.High;
 		Settings.WaterQuality = MenuValue.High;
+		Achievements = new MenuDataAchievements();
 	}
 
 	public int RespawnCount { get; set; }
@@ -23,4 +24,6 @@ public class MenuData
 	public int LevelsCompleted { get; set; }
 
 	public MenuSettings Settings { get; set; }
+
+	public MenuDataAchievements Achievements { get; set; }
 }
