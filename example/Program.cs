@@ -197,7 +197,7 @@ public static class Program
 		win.scoreLabel = Label(screen, "Score");
 		win.softCurrencyGainedLabel = Label(screen, "SoftCurrency");
 		win.hardCurrencyGainedLabel = Label(screen, "HardCurrency");
-		win.hardCurrencyCounter = Child(screen, "HardCurrencyCounter").AddComponent<IntCounter>();
+		win.hardCurrencyCounter = Label(screen, "HardCurrencyCounter").gameObject.AddComponent<IntCounter>();
 		win.winText = Typewriter(screen, "WinText");
 		win.starGrid = Child(screen, "Stars").AddComponent<UIGrid>();
 		win.stars = new Star[4];

@@ -5,6 +5,7 @@ using BattleGroupModel;
 /// The main menu: holds the player's data, starts a battle from the Play button and shows the
 /// win or lose screen when the battle stops.
 /// </summary>
+[RequireComponent(typeof(AudioSource))]
 public class Menu : MonoBehaviour
 {
 	public static Menu Instance { get; private set; }
@@ -139,6 +140,7 @@ public class Menu : MonoBehaviour
 		{
 			if (clip != null && clip.name == clipName)
 			{
+				GetComponent<AudioSource>().PlayOneShot(clip);
 				LastSoundEffect = clipName;
 				return;
 			}

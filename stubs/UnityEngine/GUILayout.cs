@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's immediate-mode GUILayout: answers the text the host typed and the buttons it pressed (Host.TypeText, Host.PressGUIButton).
+// Stand-in for the Unity engine's immediate-mode GUILayout: answers, in the next frame's OnGUI only, the text the host typed and the buttons it pressed (Host.TypeText, Host.PressGUIButton).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,7 +16,6 @@ namespace UnityEngine
 	public static class GUILayout
 	{
 		internal static string typed;
-		internal static bool typedRead;
 		internal static readonly List<string> pressed = new List<string>();
 
 		public static void BeginArea(Rect screenRect)
@@ -33,7 +32,6 @@ namespace UnityEngine
 			{
 				return text;
 			}
-			typedRead = true;
 			return typed;
 		}
 
@@ -49,11 +47,8 @@ namespace UnityEngine
 
 		internal static void EndGUI()
 		{
-			if (typedRead)
-			{
-				typed = null;
-				typedRead = false;
-			}
+			typed = null;
+			pressed.Clear();
 		}
 	}
 }

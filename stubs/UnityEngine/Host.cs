@@ -56,7 +56,6 @@ namespace UnityEngine
 			Time.scale = 1f;
 			Input.Clear();
 			GUILayout.typed = null;
-			GUILayout.typedRead = false;
 			GUILayout.pressed.Clear();
 			AndroidJavaObject.Clear();
 			Random.source = new System.Random(0);
@@ -209,7 +208,6 @@ namespace UnityEngine
 		public static void TypeText(string text)
 		{
 			GUILayout.typed = text;
-			GUILayout.typedRead = false;
 		}
 
 		public static void PressGUIButton(string text)

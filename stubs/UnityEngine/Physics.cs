@@ -141,7 +141,7 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, int> layers = new Dictionary<string, int>
 		{
-			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }, { "Button", 8 }, { "NGUI", 9 }
+			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }, { "Button", 8 }, { "NGUI", 9 }, { "OilDeliveryButton", 10 }
 		};
 
 		public static int NameToLayer(string layerName)

@@ -91,6 +91,17 @@ namespace UnityEngine
 	{
 	}
 
+	// No sound device here: the source keeps the clips it was asked to play, in order (host side).
+	public sealed class AudioSource : Behaviour
+	{
+		public readonly System.Collections.Generic.List<AudioClip> Played = new System.Collections.Generic.List<AudioClip>();
+
+		public void PlayOneShot(AudioClip clip)
+		{
+			Played.Add(clip);
+		}
+	}
+
 	public class Texture : Object
 	{
 	}
