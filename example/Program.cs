@@ -47,7 +47,7 @@ public static class Program
 				Host.Frame(1f / FramesPerSecond);
 			}
 			GameWorldView world = GameWorldView.GameWorldStatic;
-			Console.WriteLine(Describe(world.WorldObjects));
+			Console.WriteLine(Describe(world.WorldObjects, world.Scores));
 			if (world.Stopped)
 			{
 				Host.SetButton("Fire", false);
@@ -112,7 +112,7 @@ public static class Program
 		return nearest;
 	}
 
-	static string Describe(WorldObjects world)
+	static string Describe(WorldObjects world, Scores scores)
 	{
 		StringBuilder line = new StringBuilder();
 		line.Append(string.Format("t={0,5:0.0}s phase {1} | ships:", world.WorldTime, world.Phase));
@@ -120,7 +120,7 @@ public static class Program
 		{
 			line.Append(string.Format(" {0} {1}/{2} hp at ({3:0},{4:0})", ship.PlayerCraftType, ship.HitPoints, ship.InitialHitPoints, ship.Position.X, ship.Position.Y));
 		}
-		line.Append(string.Format(" | enemies {0}:", world.EnemyCrafts.Count));
+		line.Append(string.Format(" | enemies spawned {0}, now {1}:", scores.NumPlanesSpawned, world.EnemyCrafts.Count));
 		foreach (IEnemyCraft enemy in world.EnemyCrafts)
 		{
 			line.Append(string.Format(" {0}({1:0},{2:0})", enemy.EnemyType, enemy.Position.X, enemy.Position.Y));

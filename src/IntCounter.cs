@@ -1,11 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A number label that counts up (or down) to its Value over countTime seconds.
+/// Sits on a UILabel and counts its number up (or down) to Value over countTime seconds.
 /// </summary>
 public class IntCounter : MonoBehaviour
 {
-	public UILabel label;
 	public float countTime = 1f;
 
 	private int target;
@@ -31,7 +30,7 @@ public class IntCounter : MonoBehaviour
 	{
 		target = value;
 		shown = value;
-		label.text = value.ToString();
+		GetComponent<UILabel>().text = value.ToString();
 	}
 
 	void Update()
@@ -43,6 +42,6 @@ public class IntCounter : MonoBehaviour
 		elapsed += RealTime.deltaTime;
 		float t = countTime > 0f ? Mathf.Clamp01(elapsed / countTime) : 1f;
 		shown = start + (int)((target - start) * t);
-		label.text = shown.ToString();
+		GetComponent<UILabel>().text = shown.ToString();
 	}
 }
