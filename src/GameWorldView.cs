@@ -33,7 +33,7 @@ public class GameWorldView : MonoBehaviour
 
 	public bool IsPaused { get; set; }
 
-	public bool HyperTimeActivated { get; private set; }
+	public bool HyperTimeActivated { get; set; }
 
 	public void StartGame(MenuData data)
 	{
@@ -59,7 +59,9 @@ public class GameWorldView : MonoBehaviour
 
 	private IEnemy SpawnEnemy(EnemySpawn spawn)
 	{
-		return WorldObjects.EnemyFactory.CreateObject(WorldObjects, spawn);
+		IEnemyCraft enemy = WorldObjects.EnemyFactory.CreateObject(WorldObjects, spawn);
+		enemy.SetMovementCache(_enemySpawns.GetMovementCacheForSpawn(spawn));
+		return enemy;
 	}
 
 	private void NextPhase()
