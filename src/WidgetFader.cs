@@ -55,6 +55,7 @@ public class WidgetFader : MonoBehaviour
 			widget.alpha = Mathf.Clamp01(alpha);
 			yield return null;
 		}
+		widget.alpha = 1f;
 
 		//---show---
 		endTime = RealTime.time + showTime;
@@ -71,6 +72,7 @@ public class WidgetFader : MonoBehaviour
 			widget.alpha = Mathf.Clamp01(alpha);
 			yield return null;
 		}
+		widget.alpha = 0f;
 
 		yield break;
 	}
