@@ -1,25 +1,8 @@
 using BattleGroupModel;
-using UnityEngine;
 
 /// <summary>
 /// The view of an enemy missile: follows its model until killed.
 /// </summary>
-public class EnemyMissileView : MonoBehaviour
+public class EnemyMissileView : ModelView<EnemyMissile>
 {
-	public EnemyMissile Model { get; set; }
-
-	public void UpdatePositionFromModel(bool immediate)
-	{
-		if (Model == null)
-		{
-			return;
-		}
-		VectorHelpers.FollowModel(transform, Model);
-	}
-
-	public bool Kill()
-	{
-		Destroy(gameObject);
-		return true;
-	}
 }

@@ -5,12 +5,10 @@ using UnityEngine;
 /// The view of a player ship: follows its model and carries the hull layer sprites that turrets and
 /// wakes attach to.
 /// </summary>
-public class PlayerCraftView : MonoBehaviour
+public class PlayerCraftView : ModelView<PlayerCraft>
 {
 	public tk2dSprite[] Sprites;
 	public Material NightVisionMaterial;
-
-	public PlayerCraft Model { get; set; }
 
 	public PlayerCraftType CraftType
 	{
@@ -22,20 +20,5 @@ public class PlayerCraftView : MonoBehaviour
 			}
 			return Model.PlayerCraftType;
 		}
-	}
-
-	public void UpdatePositionFromModel(bool immediate)
-	{
-		if (Model == null)
-		{
-			return;
-		}
-		VectorHelpers.FollowModel(transform, Model);
-	}
-
-	public bool Kill()
-	{
-		Destroy(gameObject);
-		return true;
 	}
 }
