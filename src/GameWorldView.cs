@@ -31,9 +31,9 @@ public class GameWorldView : MonoBehaviour
 
 	public bool Stopped { get; private set; }
 
-	public bool IsPaused { get; set; }
+	public bool IsPaused { get; private set; }
 
-	public bool HyperTimeActivated { get; set; }
+	public bool HyperTimeActivated { get; private set; }
 
 	public void StartGame(MenuData data)
 	{

@@ -22,11 +22,6 @@ public class Menu : MonoBehaviour
 	public MenuData Data { get; private set; }
 	public MenuPage CurrentPage { get; set; }
 
-	/// <summary>
-	/// Name of the last clip played through PlaySoundEffect.
-	/// </summary>
-	public string LastSoundEffect { get; private set; }
-
 	void Awake()
 	{
 		Instance = this;
@@ -59,6 +54,7 @@ public class Menu : MonoBehaviour
 	void OnStopGame(object param)
 	{
 		GameWorldView world = GameWorldView.GameWorldStatic;
+		Scores scores = world.Scores;
 
 		bool shipAlive = false;
 		foreach (IPlayerCraft craft in world.WorldObjects.PlayerCrafts)
@@ -71,6 +67,8 @@ public class Menu : MonoBehaviour
 
 		if (!shipAlive)
 		{
+			loseMenu.Level = Data.CurrentLevelIndex + 1;
+			loseMenu.EnemyUnitsDestroyed = scores.NumPlanes;
 			loseMenu.Setup(dataDefaults.reviveButtonTimer);
 			ShowPage(loseMenu);
 			return;
@@ -80,13 +78,15 @@ public class Menu : MonoBehaviour
 		{
 			Data.LevelsCompleted = Data.CurrentLevelIndex + 1;
 		}
+		Data.Achievements.UpdateMaxLevelReached(Data.CurrentLevelIndex);
 
-		Scores scores = world.Scores;
 		int percent = 0;
 		if (scores.MaxPoints > 0)
 		{
 			percent = Mathf.Clamp(scores.TotalPoints * 100 / scores.MaxPoints, 0, 100);
 		}
+		winMenu.Level = Data.CurrentLevelIndex + 1;
+		winMenu.Score = scores.TotalPoints;
 		winMenu.PercentDestroyed = percent;
 		winMenu.Setup();
 		ShowPage(winMenu);
@@ -141,7 +141,6 @@ public class Menu : MonoBehaviour
 			if (clip != null && clip.name == clipName)
 			{
 				GetComponent<AudioSource>().PlayOneShot(clip);
-				LastSoundEffect = clipName;
 				return;
 			}
 		}

@@ -8,10 +8,6 @@ public class MenuDataAchievements
 {
     public MenuDataAchievements()
     {
-		// Starts at 1, so the first primary ship counts as already owned and the next unlock makes
-		// it 2.
-		PrimaryShipsUnlocked = 1;
-
 		// Without a live EventManager no handlers are registered, and the counters change only
 		// through the public methods.
 		if (EventManager.IsValid)
@@ -382,7 +378,7 @@ public class MenuDataAchievements
 	/// </summary>
 	public void CheckSSAchievements()
 	{
-		if (ReloadSSUses == 1 && EmpSSUses > 0 && HyperTimeSSUses > 0)
+		if (ReloadSSUses > 0 && EmpSSUses > 0 && HyperTimeSSUses > 0)
 		{
 			Achievements.Instance.UnlockAchievement(AchievementType.UseAll3Satellites);
 		}

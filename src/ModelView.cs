@@ -27,7 +27,7 @@ public class ModelView<T> : MonoBehaviour where T : class, IGameObject
 		transform.rotation = Quaternion.LookRotation(Vector3.forward, new Vector3(-forward.Y, forward.X, 0f));
 	}
 
-	public bool Kill()
+	public virtual bool Kill()
 	{
 		Destroy(gameObject);
 		return true;

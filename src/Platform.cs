@@ -10,11 +10,6 @@ public enum PlatformType
 /// </summary>
 public static class Platform
 {
-	static Platform()
-	{
-		Type = PlatformType.Mobile;
-	}
-
 	public static PlatformType Type { get; set; }
 
 	public static bool SingleCurrency { get; set; }

@@ -21,4 +21,18 @@ public class PlayerCraftView : ModelView<PlayerCraft>
 			return Model.PlayerCraftType;
 		}
 	}
+
+	/// <summary>
+	/// The ship sinks: its water effects and wakes fade out for a second before the view goes.
+	/// </summary>
+	public override bool Kill()
+	{
+		WaterEnginesCreator water = GetComponentInChildren<WaterEnginesCreator>();
+		if (water != null)
+		{
+			water.Sinking = true;
+		}
+		Destroy(gameObject, 1f);
+		return true;
+	}
 }

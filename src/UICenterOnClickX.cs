@@ -19,14 +19,14 @@ public class UICenterOnClickX : MonoBehaviour
 	void OnClick ()
 	{
 		// A parent UICenterOnChildX takes priority, and if it is disabled the click does nothing.
-		// Otherwise only a clipped panel springs to this item.
+		// Otherwise only a clipped panel springs to centre this item.
 		if (mCenter != null) {
 			if (mCenter.enabled) {
 				mCenter.CenterOn (transform);
 			}
 		} else if (mPanel != null && mPanel.clipping != UIDrawCall.Clipping.None) {
 			Vector3 vector = mPanel.cachedTransform.InverseTransformPoint (transform.position);
-			SpringPanel.Begin (mPanel.cachedGameObject, vector, 6f);
+			SpringPanel.Begin (mPanel.cachedGameObject, mPanel.cachedTransform.localPosition - vector, 6f);
 		}
 	}
 }

@@ -248,7 +248,7 @@ public class WinMenu : MonoBehaviour
 		unitsDestroyedLabel.text = string.Format(totalUnitsDestroyedPercent >= requiredPercent ? Localization.Get(unitsDestroyedText2) : Localization.Get (unitsDestroyedText), totalUnitsDestroyedPercent, BonusPercent);
 		
 		// Make stars appear
-		SetStarPercent(totalPercentDestroyed);
+		SetStarPercent(totalUnitsDestroyedPercent);
 		
 		softCurrencyGainedLabel.text = softCurrencyGained.ToString();
 		

@@ -58,18 +58,12 @@ namespace BattleGroupModel
 
     public enum EnemyPathPosition
     {
-        None,
-        Top,
-        Bottom,
-        Left,
-        Right
+        None
     }
 
     public enum Placement
     {
-        None,
-        Top,
-        Bottom
+        None
     }
 
     public enum ConversationImageCharacter

@@ -280,7 +280,7 @@ namespace BattleGroupModel
 
         void DoSpawn(PlayerCraftSpawn spawn, PlayerCraftPosition craftPos, Vector2 position, bool ability1Unlocked, bool ability2Unlocked)
         {
-            // A missing spawn or CraftType.None leaves that position empty, so GetCraft returns
+            // A missing spawn or PlayerCraftType.None leaves that position empty, so GetCraft returns
             // null for it.
             if (spawn == null || spawn.CraftType == PlayerCraftType.None) return;
             

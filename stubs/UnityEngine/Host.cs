@@ -26,6 +26,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
+		internal static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
@@ -45,6 +46,7 @@ namespace UnityEngine
 			}
 			objects.Clear();
 			pendingDestroy.Clear();
+			delayedDestroy.Clear();
 			prefabs.Clear();
 			routines.Clear();
 			invokes.Clear();
@@ -123,6 +125,14 @@ namespace UnityEngine
 				if (!c.done && c.waitingOn is WaitForEndOfFrame)
 				{
 					Step(c);
+				}
+			}
+			foreach (KeyValuePair<Object, float> delayed in delayedDestroy.ToArray())
+			{
+				if (delayed.Value <= Time.now)
+				{
+					delayedDestroy.Remove(delayed);
+					Object.Destroy(delayed.Key);
 				}
 			}
 			while (pendingDestroy.Count > 0)

@@ -40,6 +40,11 @@ namespace UnityEngine
 			}
 		}
 
+		public static void Destroy(Object obj, float t)
+		{
+			Host.delayedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+		}
+
 		public static void DestroyImmediate(Object obj)
 		{
 			Host.DestroyNow(obj);

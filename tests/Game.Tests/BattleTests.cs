@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BattleGroupModel;
 using UnityEngine;
 using Xunit;
@@ -6,68 +7,17 @@ using V = BattleGroupModel.Vector2;
 
 public class BattleTests
 {
-	static T Part<T>(GameObject screen, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = screen.transform;
-		go.AddComponent<Collider>();
-		if (typeof(T) == typeof(TypewriterEffect))
-		{
-			go.AddComponent<UILabel>();
-		}
-		return go.AddComponent<T>();
-	}
-
 	/// <summary>
 	/// The main scene: camera, Menu with its two screens, Bootstrap with the world prefab; returns the Play button.
 	/// </summary>
 	static GameObject Scene(out Menu menu)
 	{
 		Host.Reset();
-		Platform.Type = PlatformType.Mobile;
 		new GameObject("Main Camera").AddComponent<Camera>();
-		GameObject menuObject = new GameObject("Menu");
-		menu = menuObject.AddComponent<Menu>();
-		menu.dataDefaults = menuObject.AddComponent<MenuDataDefaults>();
-
-		GameObject lose = new GameObject("LoseMenu");
-		lose.SetActive(false);
-		menu.loseMenu = lose.AddComponent<LoseMenu>();
-		menu.loseMenu.ShareGroup = Part<ShareGroup>(lose, "Share");
-		menu.loseMenu.reviveButton = Part<UIButtonX>(lose, "Revive");
-		menu.loseMenu.reviveButtonUntimed = Part<UIButtonX>(lose, "ReviveUntimed");
-		menu.loseMenu.reviveWatchVideoButton = Part<UIButtonX>(lose, "ReviveVideo");
-		menu.loseMenu.reviveFreeButton = Part<UIButtonX>(lose, "ReviveFree");
-		menu.loseMenu.menuButton = Part<UIButtonX>(lose, "MenuButton");
-		menu.loseMenu.loseText = Part<TypewriterEffect>(lose, "Text");
-		menu.loseMenu.watchReplayButton = Part<UIButton>(lose, "Replay").gameObject;
-
-		GameObject win = new GameObject("WinMenu");
-		win.SetActive(false);
-		menu.winMenu = win.AddComponent<WinMenu>();
-		menu.winMenu.ShareGroup = Part<ShareGroup>(win, "Share");
-		menu.winMenu.bonusStreak = Part<BonusStreak>(win, "Bonus");
-		menu.winMenu.softCurrencyGainedLabel = Part<UILabel>(win, "Soft");
-		menu.winMenu.hardCurrencyCounter = Part<UILabel>(win, "Hard").gameObject.AddComponent<IntCounter>();
-		menu.winMenu.winText = Part<TypewriterEffect>(win, "Text");
-		menu.winMenu.starGrid = Part<UIGrid>(win, "Stars");
-		menu.winMenu.stars = new Star[4];
-		for (int i = 0; i < 4; i++)
-		{
-			Star star = Part<Star>(menu.winMenu.starGrid.gameObject, "Star");
-			star.fullSprite = Part<UISprite>(star.gameObject, "Full");
-			star.Slider = Part<UISlider>(star.gameObject, "Slider");
-			menu.winMenu.stars[i] = star;
-		}
-		menu.winMenu.watchReplayButton = Part<UIButton>(win, "Replay").gameObject;
-
-		GameWorldView world = Host.CreatePrefab("GameWorld").AddComponent<GameWorldView>();
-		world.SmallShipPrefab = Host.CreatePrefab("SmallShip").AddComponent<PlayerCraftView>();
-		world.EnemyCraftPrefab = Host.CreatePrefab("EnemyCraft").AddComponent<EnemyCraftView>();
-		world.PlayerMissilePrefab = Host.CreatePrefab("PlayerMissile").AddComponent<PlayerProjectileView>();
-		world.EnemyMissilePrefab = Host.CreatePrefab("EnemyMissile").AddComponent<EnemyMissileView>();
-		new GameObject("Bootstrap").AddComponent<Bootstrap>().GameWorldViewPrefab = world;
-
+		menu = Scenes.BuildMenu();
+		menu.loseMenu = Scenes.BuildLose();
+		menu.winMenu = Scenes.BuildWin();
+		Scenes.BuildWorld(Host.CreatePrefab("SmallShip").AddComponent<PlayerCraftView>());
 		GameObject play = new GameObject("Play");
 		play.AddComponent<UIButtonEvent>();
 		Host.Frame();
@@ -180,27 +130,48 @@ public class BattleTests
 		EnemySpawns testSpawns = TestSpawns.EnemySpawns;
 		TestSpawns.EnemySpawns = new EnemySpawns();
 		TestSpawns.EnemySpawns.EnemyEvents.Add(new EnemySpawn { EnemyType = EnemyType.Fencer, StartPosition = new iVector2(0, 300), Target = null });
+		TestSpawns.EnemySpawns.EnemyEvents.Add(new EnemySpawn { EnemyType = EnemyType.Fencer, StartPosition = new iVector2(100, 300), Target = null });
 		try
 		{
 			UICamera.Click(play);
 			Host.Frame();
-			GameWorldView.GameWorldStatic.WorldObjects.GetPrimaryShip().Damage(3, null);
+			WorldObjects first = GameWorldView.GameWorldStatic.WorldObjects;
+			first.EnemyCrafts[0].Damage(2, null);
+			first.GetPrimaryShip().Damage(3, null);
 			Host.Frame();
 			Assert.True(GameWorldView.GameWorldStatic.Stopped);
 			Assert.True(menu.loseMenu.gameObject.activeSelf);
 			Assert.False(menu.winMenu.gameObject.activeSelf);
+			Assert.Equal("MISSION FAILED", menu.loseMenu.levelLostLabel.text);
+			Assert.Equal("ENEMY UNITS DESTROYED: 1", menu.loseMenu.unitsDestroyedLabel.text);
 
+			// Play again at level 5: once the old world has gone, only the new battle's views are left.
 			menu.loseMenu.gameObject.SetActive(false);
+			menu.Data.CurrentLevelIndex = 4;
 			UICamera.Click(play);
+			Host.Frame();
+			WorldObjects second = GameWorldView.GameWorldStatic.WorldObjects;
+			Assert.Single(Object.FindObjectsOfType<PlayerCraftView>());
+			Assert.Equal(2, Object.FindObjectsOfType<EnemyCraftView>().Length);
+			Assert.All(Object.FindObjectsOfType<EnemyCraftView>(), v => Assert.Contains(v.Model, second.EnemyCrafts));
 			Host.Run(1f);
 			Assert.False(GameWorldView.GameWorldStatic.Stopped);
-			GameWorldView.GameWorldStatic.WorldObjects.EnemyCrafts[0].Damage(2, null);
-			Host.Frame();
+			List<string> unlocks = ProgressionTests.Unlocks(delegate
+			{
+				foreach (IEnemyCraft enemy in second.EnemyCrafts.ToArray())
+				{
+					enemy.Damage(2, null);
+				}
+				Host.Frame();
+			});
 			Assert.True(GameWorldView.GameWorldStatic.Stopped);
 			Assert.True(menu.winMenu.gameObject.activeSelf);
 			Assert.False(menu.loseMenu.gameObject.activeSelf);
+			Assert.Equal("MISSION COMPLETE", menu.winMenu.levelCompletedLabel.text);
+			Assert.Equal("SCORE 20", menu.winMenu.scoreLabel.text);
 			Assert.Equal(100, menu.winMenu.PercentDestroyed);
-			Assert.Equal(1, menu.Data.LevelsCompleted);
+			Assert.Equal(5, menu.Data.LevelsCompleted);
+			Assert.Equal(new List<string> { "CompleteLevel5" }, unlocks);
 		}
 		finally
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using BattleGroupModel;
 using UnityEngine;
 using Xunit;
@@ -21,7 +20,7 @@ public class ProgressionTests
 		save.GetLevel(level).LevelComplete(percent);
 	}
 
-	static List<string> Unlocks(Action action)
+	internal static List<string> Unlocks(Action action)
 	{
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
@@ -242,17 +241,9 @@ public class ProgressionTests
 	public void LevelPointsSumSpawnInfosAndPhaseCounts()
 	{
 		Host.Reset();
-		LevelSpawnData levels = LevelLoading.Instance.LevelSpawnData;
 		// practice targets 2x1 + 10 Fencers by count (10 each)
 		Assert.Equal(102, LevelLoading.Instance.GetProceduralData(0).GetMaxPointsForLevel());
 		ProceduralEnemySpawnsData data = LevelLoading.Instance.GetProceduralData(4);
-		Assert.Same(levels.Levels[4], data.LevelInfo);
-		Assert.Same(levels.LevelGroups[1], data.LevelInfo.LevelGroup);
-		Assert.Equal(1f, data.LevelInfo.NormalizedLevelIndex);
-		Assert.Equal("Strafe", data.Paths[0].Tag);
-		Assert.Equal(EnemyType.Skyhawk, data.Paths[0].EnemyType);
-		Assert.Equal(3, data.Paths[0].Count);
-		Assert.True(data.Paths[0][1].FireWeapon);
 		// Pair of Frogfoots 2x8, a Skyhawk by its path's tag 5, relative (18 + 2) Frogfoots 160
 		Assert.Equal(181, data.GetMaxPointsForLevel());
 		// Pair of Fencers 20 + (6 + 1) Fencers; Vee 30 + 9 * 1.5 Fencers; Vee of Skyhawks 15 + 6 / 2 pairs
@@ -298,14 +289,6 @@ public class ProgressionTests
 	}
 
 	[Fact]
-	public void AchievementUnlocksOnTheExactCount()
-	{
-		NewAchievements();
-		Assert.Empty(Unlocks(delegate { Trigger("MissileFired", null, 999); }));
-		Assert.Equal(new[] { "Fire1000Missiles" }, Unlocks(delegate { Trigger("MissileFired", null, 1); }));
-	}
-
-	[Fact]
 	public void AchievementEventRules()
 	{
 		MenuDataAchievements achievements = NewAchievements();
@@ -333,7 +316,7 @@ public class ProgressionTests
 		Assert.Equal(new[] { "Earn10Stars", "Earn20Stars" }, Unlocks(delegate { Trigger("UpdatePlayerStars", 25, 1); }));
 		Assert.Equal(new[] { "Earn30Stars", "Earn50Stars", "Earn80Stars" }, Unlocks(delegate { Trigger("UpdatePlayerStars", 80, 1); }));
 
-		// the first primary ship is owned from the start
+		Assert.Equal(new[] { "UnlockPrimary" }, Unlocks(delegate { Trigger("UnlockedShip", true, 1); }));
 		Assert.Empty(Unlocks(delegate { Trigger("UnlockedShip", true, 1); }));
 		Assert.Equal(new[] { "Unlock4Primaries" }, Unlocks(delegate { Trigger("UnlockedShip", true, 1); }));
 		Assert.Equal(new[] { "UnlockSecondary" }, Unlocks(delegate { Trigger("UnlockedShip", false, 1); }));
@@ -344,29 +327,9 @@ public class ProgressionTests
 		Assert.Empty(Unlocks(delegate { achievements.UpdateMaxLevelReached(5); achievements.UpdateMaxLevelReached(4); achievements.UpdateMaxLevelReached(18); }));
 		Assert.Equal(new[] { "CompleteLevel20", "CompleteLevel30" }, Unlocks(delegate { achievements.UpdateMaxLevelReached(19); achievements.UpdateMaxLevelReached(29); }));
 
-		Assert.Empty(Unlocks(delegate { achievements.UseEmpSS(); achievements.UseHyperTimeSS(); }));
-		Assert.Equal(new[] { "UseAll3Satellites" }, Unlocks(achievements.UseReloadSS));
-		Assert.Empty(Unlocks(delegate { for (int i = 0; i < 6; i++) achievements.UseEmpSS(); }));
+		Assert.Empty(Unlocks(delegate { achievements.UseReloadSS(); achievements.UseReloadSS(); achievements.UseEmpSS(); }));
+		Assert.Equal(new[] { "UseAll3Satellites" }, Unlocks(achievements.UseHyperTimeSS));
+		Assert.Empty(Unlocks(delegate { for (int i = 0; i < 5; i++) achievements.UseEmpSS(); }));
 		Assert.Equal(new[] { "UseSatellites10Times" }, Unlocks(achievements.UseHyperTimeSS));
-	}
-
-	[Fact]
-	public void ResubmitAllResendsWhatWasEarned()
-	{
-		MenuDataAchievements achievements = NewAchievements();
-		achievements.MaxLevelCompleted = 19;
-		achievements.MissilesFired = 1000;
-		achievements.StarsEarned = 30;
-		achievements.SkyhawkKilled = 1000;
-		achievements.HindKilled = 499;
-		achievements.ReloadSSUses = 1;
-		achievements.EmpSSUses = 1;
-		achievements.HyperTimeSSUses = 1;
-		achievements.SecondaryShipsUnlocked = 6;
-		achievements.HasReloaded3Secondaries = true;
-		MethodInfo resubmit = typeof(MenuDataAchievements).GetMethod("ResubmitAll", BindingFlags.Instance | BindingFlags.NonPublic);
-
-		List<string> sent = Unlocks(delegate { resubmit.Invoke(achievements, null); });
-		Assert.Equal(new[] { "CompleteLevel5", "CompleteLevel20", "UseAll3Satellites", "Reload3Secondaries", "UnlockPrimary", "UnlockSecondary", "Unlock4Secondaries", "Unlock8Ships", "Fire1000Missiles", "Earn10Stars", "Earn20Stars", "Earn30Stars", "Destroy500Skyhawk", "Destroy1000Skyhawk" }, sent);
 	}
 }

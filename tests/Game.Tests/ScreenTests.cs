@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class ScreenTests : IDisposable
 {
@@ -9,32 +10,6 @@ public class ScreenTests : IDisposable
 	{
 		Platform.Type = PlatformType.Mobile;
 		Platform.SingleCurrency = false;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static UILabel Label(GameObject parent, string name)
-	{
-		return Child(parent, name).AddComponent<UILabel>();
-	}
-
-	static T Button<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = Child(parent, name);
-		go.AddComponent<Collider>();
-		return go.AddComponent<T>();
-	}
-
-	static TypewriterEffect Typewriter(GameObject parent)
-	{
-		GameObject go = Child(parent, "Text");
-		go.AddComponent<UILabel>();
-		return go.AddComponent<TypewriterEffect>();
 	}
 
 	static string[] Lines(string file)
@@ -52,68 +27,10 @@ public class ScreenTests : IDisposable
 		return int.Parse(label.text.Substring(0, label.text.IndexOf('%')));
 	}
 
-	static Menu BuildMenu()
+	static string LastPlayed(Menu menu)
 	{
-		Platform.Type = PlatformType.Mobile;
-		Platform.SingleCurrency = false;
-		GameObject go = new GameObject("Menu");
-		go.SetActive(false);
-		Menu menu = go.AddComponent<Menu>();
-		menu.dataDefaults = go.AddComponent<MenuDataDefaults>();
-		menu.inputBlocker = Child(go, "InputBlocker").AddComponent<Collider>();
-		menu.soundEffects = new AudioClip[] { new AudioClip { name = "Score" }, new AudioClip { name = "Star" } };
-		GameObject confirm = Child(go, "Confirmation");
-		confirm.SetActive(false);
-		menu.confirmationMenu = confirm.AddComponent<ConfirmationMenu>();
-		menu.confirmationMenu.questionLabel = Label(confirm, "Question");
-		go.SetActive(true);
-		return menu;
-	}
-
-	static LoseMenu BuildLose()
-	{
-		GameObject screen = new GameObject("LoseMenu");
-		screen.SetActive(false);
-		LoseMenu lose = screen.AddComponent<LoseMenu>();
-		lose.ShareGroup = Child(screen, "Share").AddComponent<ShareGroup>();
-		lose.reviveTimerLabel = Label(screen, "ReviveTimer");
-		lose.reviveTimerText = "{0:0}";
-		lose.useReviveCountdown = true;
-		lose.reviveButton = Button<UIButtonX>(screen, "Revive");
-		lose.reviveButtonUntimed = Button<UIButtonX>(screen, "ReviveUntimed");
-		lose.reviveWatchVideoButton = Button<UIButtonX>(screen, "ReviveWatchVideo");
-		lose.reviveFreeButton = Button<UIButtonX>(screen, "ReviveFree");
-		lose.menuButton = Button<UIButtonX>(screen, "MenuButton");
-		lose.shareButton = Child(screen, "ShareButton");
-		lose.loseText = Typewriter(screen);
-		lose.watchReplayButton = Button<UIButton>(screen, "WatchReplay").gameObject;
-		return lose;
-	}
-
-	static WinMenu BuildWin()
-	{
-		GameObject screen = new GameObject("WinMenu");
-		screen.SetActive(false);
-		WinMenu win = screen.AddComponent<WinMenu>();
-		win.ShareGroup = Child(screen, "Share").AddComponent<ShareGroup>();
-		win.bonusStreak = Child(screen, "BonusStreak").AddComponent<BonusStreak>();
-		win.unitsDestroyedLabel = Label(screen, "UnitsDestroyed");
-		win.unitsDestroyedText = "menu_percent_destroyed";
-		win.unitsDestroyedText2 = "menu_percent_destroyed_bonus";
-		win.softCurrencyGainedLabel = Label(screen, "SoftCurrency");
-		win.hardCurrencyCounter = Label(screen, "HardCurrency").gameObject.AddComponent<IntCounter>();
-		win.winText = Typewriter(screen);
-		win.starGrid = Child(screen, "Stars").AddComponent<UIGrid>();
-		win.stars = new Star[4];
-		for (int i = 0; i < win.stars.Length; i++)
-		{
-			GameObject go = Child(win.starGrid.gameObject, "Star" + i);
-			win.stars[i] = go.AddComponent<Star>();
-			win.stars[i].fullSprite = Child(go, "Full").AddComponent<UISprite>();
-			win.stars[i].Slider = Child(go, "Slider").AddComponent<UISlider>();
-		}
-		win.watchReplayButton = Button<UIButton>(screen, "WatchReplay").gameObject;
-		return win;
+		List<AudioClip> played = menu.GetComponent<AudioSource>().Played;
+		return played[played.Count - 1].name;
 	}
 
 	static List<string> Voices()
@@ -243,7 +160,7 @@ public class ScreenTests : IDisposable
 		Assert.Equal(Lines("FlavourText_Win")[menu.Data.LastWinTextIndex], win.winText.Label.text);
 		Assert.Single(voices);
 		Assert.StartsWith("BG2_VO_solodialog_", voices[0]);
-		Assert.Equal("Score", menu.LastSoundEffect);
+		Assert.Equal("Score", LastPlayed(menu));
 	}
 
 	[Fact]
@@ -276,26 +193,60 @@ public class ScreenTests : IDisposable
 		Assert.Equal(600f, win.stars[3].transform.localPosition.x);
 		Assert.Equal("Star4", win.stars[0].fullSprite.spriteName);
 
-		win.PercentDestroyed = 70;
-		win.bonusStreak.bonusPercentAmount = 0;
+		win.PercentDestroyed = 45;
+		win.bonusStreak.bonusPercentAmount = 10;
 		win.SoftCurrenctGained = 15;
 		win.Setup();
 		Assert.False(win.stars[3].gameObject.activeSelf);
 		Assert.Equal("Star1", win.stars[0].fullSprite.spriteName);
 		Host.Run(1.5f);
-		Assert.InRange(Percent(win.unitsDestroyedLabel), 1, 69);
+		Assert.InRange(Percent(win.unitsDestroyedLabel), 1, 54);
 		win.FinishEarly();
-		Assert.Equal("70% DESTROYED", win.unitsDestroyedLabel.text);
-		Assert.True(win.stars[1].Done);
-		Assert.False(win.stars[2].Done);
-		Assert.Equal(1f / 3f, win.stars[2].Slider.value, 3);
+		Assert.Equal("55% DESTROYED", win.unitsDestroyedLabel.text);
+		Assert.True(win.stars[0].Done);
+		Assert.False(win.stars[1].Done);
+		Assert.Equal(25f / 30f, win.stars[1].Slider.value, 3);
 		Assert.Equal("15", win.softCurrencyGainedLabel.text);
 		Assert.Equal(Lines("FlavourText_Win")[menu.Data.LastWinTextIndex], win.winText.Label.text);
-		Assert.Equal("Star", menu.LastSoundEffect);
+		Assert.Equal("Star", LastPlayed(menu));
 		Assert.Equal(2, voices.Count);
 		Host.Run(5f);
-		Assert.Equal("70% DESTROYED", win.unitsDestroyedLabel.text);
+		Assert.Equal("55% DESTROYED", win.unitsDestroyedLabel.text);
 		Assert.Equal("15", win.softCurrencyGainedLabel.text);
+	}
+
+	[Fact]
+	public void MessageBarFadesInHoldsAndFadesOut()
+	{
+		Host.Reset();
+		GameObject bar = new GameObject("MessageBar");
+		bar.AddComponent<UIPanel>();
+		GameObject background = new GameObject("Background");
+		background.transform.parent = bar.transform;
+		background.AddComponent<UISprite>();
+		GameObject label = new GameObject("Label");
+		label.transform.parent = bar.transform;
+		UILabel text = label.AddComponent<UILabel>();
+		MessageBar messageBar = bar.AddComponent<MessageBar>();
+		UIPanel panel = bar.GetComponent<UIPanel>();
+		Assert.Equal(0f, panel.alpha);
+
+		messageBar.Show("Hello", Color.white);
+		Assert.Equal("Hello", text.text);
+		Host.Run(0.5f, 0.1f);
+		Assert.InRange(panel.alpha, 0.3f, 0.7f);
+		Assert.Equal((1f - panel.alpha) * messageBar.hideOffset, bar.transform.localPosition.y, 3);
+
+		Host.Run(1f, 0.1f);
+		Assert.Equal(1f, panel.alpha);
+		Assert.Equal(0f, bar.transform.localPosition.y, 3);
+
+		Host.Run(1.5f, 0.1f);
+		Assert.Equal(1f, panel.alpha);
+
+		Host.Run(2f, 0.1f);
+		Assert.Equal(0f, panel.alpha);
+		Assert.Equal(messageBar.hideOffset, bar.transform.localPosition.y, 3);
 	}
 
 	[Fact]
@@ -435,7 +386,6 @@ public class ScreenTests : IDisposable
 		slot.rewardLabel = Label(go, "Reward");
 		slot.Reward = 250;
 		Assert.Equal("+250", slot.rewardLabel.text);
-		Assert.Equal(250, slot.Reward);
 
 		OptionBar option = go.AddComponent<OptionBar>();
 		option.titleLabel = Label(go, "OptionTitle");

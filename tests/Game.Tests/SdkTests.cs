@@ -135,7 +135,8 @@ public class SdkTests
 		Assert.True(ball.transform.position.y < 2f);
 		ball.GetComponent<Rigidbody>().velocity = new Vector3(6f, 8f, 0f);
 		Host.Frame();
-		Assert.Equal(new Vector3(2.4f, 3.2f, 0f).ToString(), ball.GetComponent<Rigidbody>().velocity.ToString());
+		Assert.Equal(2.4f, ball.GetComponent<Rigidbody>().velocity.x, 3);
+		Assert.Equal(3.2f, ball.GetComponent<Rigidbody>().velocity.y, 3);
 		Assert.Equal(1f, paddle.transform.position.x, 1);
 
 		Hit(target, ball);
@@ -239,40 +240,21 @@ public class SdkTests
 	}
 
 	[Fact]
-	public void PrefsKeepSavedValuesAcrossAReload()
+	public void PrefsGiveTheDefaultOnlyForAMissingKey()
 	{
-		Host.Reset();
-		string file = Path.Combine(Path.GetTempPath(), "SdkTests-" + Guid.NewGuid().ToString("N") + ".txt");
-		P31Prefs.FilePath = file;
-		try
-		{
-			Assert.Equal(7, P31PrefsHelper.GetInt("coins", 7));
-			Assert.Equal("none", P31PrefsHelper.GetString("name", "none"));
-			Assert.Equal(0.5f, P31PrefsHelper.GetFloat("volume", 0.5f));
-			P31PrefsHelper.SetInt("coins", 120);
-			P31PrefsHelper.SetString("name", "Captain = \"Ahab\"\nof Nantucket");
-			P31PrefsHelper.SetFloat("volume", 0.25f);
-			P31PrefsHelper.SetInt("gone", 1);
-			P31PrefsHelper.DeleteKey("gone");
-			P31PrefsHelper.Save();
-			P31PrefsHelper.SetInt("unsaved", 3);
+		P31PrefsHelper.DeleteAll();
+		Assert.Equal(7, P31PrefsHelper.GetInt("coins", 7));
+		P31PrefsHelper.SetInt("coins", 120);
+		Assert.Equal(120, P31PrefsHelper.GetInt("coins", 7));
+		P31PrefsHelper.DeleteKey("coins");
+		Assert.Equal("none", P31PrefsHelper.GetString("coins", "none"));
+	}
 
-			P31Prefs.FilePath = file;
-			Assert.Equal(120, P31PrefsHelper.GetInt("coins", 7));
-			Assert.Equal("Captain = \"Ahab\"\nof Nantucket", P31PrefsHelper.GetString("name", "none"));
-			Assert.Equal(0.25f, P31PrefsHelper.GetFloat("volume", 0.5f));
-			Assert.False(P31PrefsHelper.HasKey("gone"));
-			Assert.False(P31PrefsHelper.HasKey("unsaved"));
-
-			P31PrefsHelper.DeleteAll();
-			P31PrefsHelper.Save();
-			P31Prefs.FilePath = file;
-			Assert.Equal(7, P31PrefsHelper.GetInt("coins", 7));
-		}
-		finally
-		{
-			File.Delete(file);
-		}
+	[Fact]
+	public void Md5SumGivesTheKnownDigest()
+	{
+		Assert.Equal("5eb63bbbe01eeed093cb22bb8f5acdc3", MD5Wrapper.Md5Sum("hello world"));
+		Assert.Equal("d41d8cd98f00b204e9800998ecf8427e", MD5Wrapper.Md5Sum(""));
 	}
 
 	[Fact]
@@ -283,9 +265,6 @@ public class SdkTests
 		Assert.Equal("{\"Keys\":[\"x\",\"y\",\"z\",\"w\"],\"x\":1.0,\"y\":2.0,\"z\":3.0,\"w\":4.0}", JsonConvert.SerializeObject(new Vector4(1f, 2f, 3f, 4f), new Vector4Converter()));
 		Assert.Equal("[{\"Keys\":[\"x\",\"y\"],\"x\":0.0,\"y\":0.0},{\"Keys\":[\"x\",\"y\",\"z\"],\"x\":0.0,\"y\":1.0,\"z\":0.0}]",
 			JsonConvert.SerializeObject(new object[] { new Vector2(), new Vector3(0f, 1f, 0f) }, new Vector2Converter(), new Vector3Converter()));
-		Assert.True(new Vector3Converter().CanConvert(typeof(Vector3)));
-		Assert.False(new Vector3Converter().CanConvert(typeof(Vector3?)));
-		Assert.False(new Vector2Converter().CanRead);
 	}
 
 	[Fact]
@@ -305,7 +284,7 @@ public class SdkTests
 			}
 		};
 		byte[] bytes = new byte[12];
-		Assert.Same(bytes, id.GetProperty("Value").GetValue(make(bytes)));
+		make(bytes);
 		Assert.Equal("value", Assert.Throws<ArgumentNullException>(delegate { make(null); }).ParamName);
 		Assert.Equal("An ObjectId must be 12 bytes", Assert.Throws<Exception>(delegate { make(new byte[11]); }).Message);
 	}

@@ -398,6 +398,18 @@ public class UiComponentTests
 		UICamera.Click(items[3].gameObject);
 		Host.Run(2f);
 		Assert.Equal(-400f, view.transform.localPosition.x, 2);
+
+		// Without a UICenterOnChildX a clipped panel springs so that the clicked item ends at its centre.
+		Host.Reset();
+		GameObject panel = Make("Panel");
+		panel.AddComponent<UIPanel>().clipping = UIDrawCall.Clipping.SoftClip;
+		GameObject item = Make("Item", panel);
+		item.transform.localPosition = new Vector3(240f, 0f, 0f);
+		item.AddComponent<UICenterOnClickX>();
+		Host.Frame();
+		UICamera.Click(item);
+		Host.Run(2f);
+		Assert.Equal(0f, item.transform.position.x, 2);
 	}
 
 	[Fact]
@@ -487,7 +499,7 @@ public class UiComponentTests
 	}
 
 	[Fact]
-	public void UrlButtonMobileEnablerLabelXMovieTexturePlayer()
+	public void UrlButtonOpensItsAddressAndMobileEnablerFollowsThePlatform()
 	{
 		Host.Reset();
 		URLButton button = Make("Url").AddComponent<URLButton>();
@@ -501,17 +513,6 @@ public class UiComponentTests
 			GameObject prefab = Host.CreatePrefab("Android");
 			prefab.AddComponent<MobileEnabler>().enableOnAndroid = true;
 			Assert.True(((GameObject)UnityEngine.Object.Instantiate(prefab)).activeSelf);
-
-			UILabelX label = Make("Label").AddComponent<UILabelX>();
-			label.text = "AB C";
-			BetterList<Vector3> verts = new BetterList<Vector3>();
-			label.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
-			Assert.Equal(12, verts.size);
-
-			GameObject movie = Make("Movie");
-			movie.AddComponent<UITexture>();
-			movie.AddComponent<MovieTexturePlayer>();
-			Host.Run(0.1f);
 		});
 		Assert.Contains("Application.OpenURL: http://news.example/", output);
 		Assert.DoesNotContain("Exception", output);

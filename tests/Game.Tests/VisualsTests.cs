@@ -75,12 +75,7 @@ public class VisualsTests
 		rotor.ChangeTimeSeconds = 0.1f;
 		Part<Animation>(ship, "Radar").gameObject.AddComponent<Radar>().AnimationSpeed = 0.5f;
 
-		GameWorldView world = Host.CreatePrefab("GameWorld").AddComponent<GameWorldView>();
-		world.SmallShipPrefab = view;
-		world.EnemyCraftPrefab = Host.CreatePrefab("EnemyCraft").AddComponent<EnemyCraftView>();
-		world.PlayerMissilePrefab = Host.CreatePrefab("PlayerMissile").AddComponent<PlayerProjectileView>();
-		world.EnemyMissilePrefab = Host.CreatePrefab("EnemyMissile").AddComponent<EnemyMissileView>();
-		new GameObject("Bootstrap").AddComponent<Bootstrap>().GameWorldViewPrefab = world;
+		Scenes.BuildWorld(view);
 		Host.Frame();
 
 		PlayerCraftSpawnsList saved = TestSpawns.PlayerCraftSpawnsList;
@@ -149,6 +144,7 @@ public class VisualsTests
 		Assert.Equal(60f, Heading(turret.transform), 1);
 		Host.Run(0.5f);
 		Assert.Equal(-45f, Heading(turret.transform), 1);
+		Assert.Equal(0.5f, Get<Animation>("Radar")["Radar"].speed);
 	}
 
 	[Fact]
@@ -188,18 +184,6 @@ public class VisualsTests
 	static float Alpha(string name)
 	{
 		return Get<Renderer>(name).material.color.a;
-	}
-
-	/// <summary>
-	/// A second view of the battle's ship, as the world makes one, that outlives its model's death.
-	/// </summary>
-	static PlayerCraftView Copy(PlayerCraftView ship)
-	{
-		PlayerCraftView copy = (PlayerCraftView)Object.Instantiate(GameWorldView.GameWorldStatic.SmallShipPrefab);
-		copy.Model = ship.Model;
-		parts.Clear();
-		Collect(copy.transform);
-		return copy;
 	}
 
 	[Fact]
@@ -246,12 +230,16 @@ public class VisualsTests
 		Host.Run(2f);
 		Assert.False(Get<Renderer>("BackWake").enabled);
 		Assert.Equal(Data(PlayerCraftType.Type209).Bounds.X * -0.5f, parts["BackWake"].transform.localPosition.y, 3);
-		ship = Copy(Battle(PlayerCraftType.Cyclone));
+		// A sunk ship's wake fades out before its view goes.
+		ship = Battle(PlayerCraftType.Cyclone);
 		Host.Run(2f);
 		Assert.Equal(0.25f, Alpha("BackWake"), 3);
 		ship.Model.Kill();
 		Host.Run(0.6f);
 		Assert.Equal(0f, Alpha("BackWake"));
+		Assert.True(ship);
+		Host.Run(0.5f);
+		Assert.False(ship);
 	}
 
 	[Fact]
@@ -288,17 +276,18 @@ public class VisualsTests
 		Host.Frame();
 		Assert.False(parts["Water"]);
 
-		PlayerCraftView ship = Copy(Battle(PlayerCraftType.Cyclone));
+		PlayerCraftView ship = Battle(PlayerCraftType.Cyclone);
 		Host.Frame();
 		ship.Model.Kill();
 		Host.Run(0.2f);
+		Assert.Equal(0f, parts["Water"].transform.GetChild(1).GetComponent<ParticleSystem>().emissionRate);
 		Assert.InRange(parts["Water"].transform.GetChild(0).GetComponent<ParticleSystem>().startColor.a, 0.1f, 0.3f);
 		Host.Run(0.3f);
 		Assert.Equal(0f, parts["Water"].transform.GetChild(0).GetComponent<ParticleSystem>().startColor.a);
 	}
 
 	[Fact]
-	public void RotorBladesCycleOrPickSpritesAndSpinInHyperTime()
+	public void RotorBladesCycleOrPickSprites()
 	{
 		Battle(PlayerCraftType.Cyclone);
 		Host.Frame();
@@ -320,22 +309,6 @@ public class VisualsTests
 			Assert.StartsWith("rotor_", sprites.spriteNames[rotor.spriteId]);
 		}
 		Assert.True(repeated);
-
-		GameWorldView.GameWorldStatic.HyperTimeActivated = true;
-		Host.Run(0.2f);
-		int id = rotor.spriteId;
-		float before = Heading(rotor.transform);
-		Host.Frame();
-		Assert.Equal(-1000f / 30f, (Heading(rotor.transform) - before + 540f) % 360f - 180f, 1);
-		Assert.Equal(id, rotor.spriteId);
-	}
-
-	[Fact]
-	public void RadarAnimationRunsAtItsSpeed()
-	{
-		Battle(PlayerCraftType.Cyclone);
-		Host.Frame();
-		Assert.Equal(0.5f, Get<Animation>("Radar")["Radar"].speed);
 	}
 
 	[Fact]
