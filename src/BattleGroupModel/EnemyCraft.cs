@@ -23,7 +23,7 @@ namespace BattleGroupModel
             : base(worldObjects, GameObjectType.Enemy, (Vector2)spawn.StartPosition)
         {
             this.spawn = spawn;
-            this.data = data ?? new EnemyCraftData() { EnemyType = spawn.EnemyType };
+            this.data = data;
             this.HitPoints = this.data.HitPoints;
             this.BoundSize = this.data.Size;
             this.HideMissileLeadTarget = spawn.HideMissileLeadTarget;
@@ -53,10 +53,7 @@ namespace BattleGroupModel
             get { return this.data.TimeBetweenAttacks; }
         }
 
-        public float NormalizedHeight
-        {
-            get { return this.IsAirplane ? 1f : 0f; }
-        }
+        public float NormalizedHeight { get; private set; }
 
         public bool IsShip
         {
@@ -68,29 +65,14 @@ namespace BattleGroupModel
             get { return this.Category == Category.Air; }
         }
 
-        public bool IsLargePlane
-        {
-            get { return this.EnemyType == EnemyType.Bear || this.EnemyType == EnemyType.Blackjack; }
-        }
+        public bool IsLargePlane { get; private set; }
 
         public bool IsLand
         {
             get { return this.Category == Category.Land; }
         }
 
-        public bool IsBuilding
-        {
-            get
-            {
-                EnemyType t = this.EnemyType;
-                return t == EnemyType.Building1 || t == EnemyType.Building2 || t == EnemyType.Building3 || t == EnemyType.Building4 || t == EnemyType.Building5 || t == EnemyType.BlackJackBuilding || t == EnemyType.BlackJackBuildingSwept;
-            }
-        }
-
-        public bool IsCloseToPlayer
-        {
-            get { return this.worldObjects.GetPlayerCraftsNear(this.Position, 150f).Count > 0; }
-        }
+        public bool IsBuilding { get; private set; }
 
         public EnemyCraftMode EnemyCraftMode
         {
@@ -112,10 +94,7 @@ namespace BattleGroupModel
             get { return this.turnDir == TurnDir.Left ? -1f : (this.turnDir == TurnDir.Right ? 1f : 0f); }
         }
 
-        public bool IsBoss
-        {
-            get { return this.EnemyType == EnemyType.EnemyBossMissileLauncher || this.EnemyType == EnemyType.EnemyBossTorpedoLauncher; }
-        }
+        public bool IsBoss { get; private set; }
 
         public int CurrentDamagePhase
         {
@@ -168,8 +147,6 @@ namespace BattleGroupModel
         }
 
         public int ProjectilesOnTarget { get; set; }
-
-        public int HitPoints { get; private set; }
 
         public bool ShouldBeTargettedBySecondary
         {
@@ -323,29 +300,6 @@ namespace BattleGroupModel
         }
 
         public void AttackAirliner(BGGameObject target)
-        {
-        }
-
-        public Vector2? GetLaunchPosition(IPlayerWeapon forWeapon)
-        {
-            return this.Position;
-        }
-
-        public void Damage(int damage, Vector2? damageOrigin)
-        {
-            if (this.IsDead || this.data.IgnoreDamage)
-            {
-                return;
-            }
-            this.HitPoints -= damage;
-            this.OnDamaged(damage, damageOrigin);
-            if (this.HitPoints <= 0)
-            {
-                this.Kill();
-            }
-        }
-
-        public void Detected()
         {
         }
     }

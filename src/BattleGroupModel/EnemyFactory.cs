@@ -13,7 +13,7 @@ namespace BattleGroupModel
 
         public EnemyFactory(List<EnemyCraftData> enemyData)
         {
-            this.enemyData = enemyData ?? new List<EnemyCraftData>();
+            this.enemyData = enemyData;
         }
 
         public EnemyCraftData GetData(EnemyType type)

@@ -51,11 +51,6 @@ namespace BattleGroupModel
 
         public EnemyMissileLaunchType EnemyMissileLaunchType { get; private set; }
 
-        public bool IsCloseToPlayer
-        {
-            get { return this.worldObjects.GetPlayerCraftsNear(this.Position, 150f).Count > 0; }
-        }
-
         public EnemyMissileType MissileType { get; private set; }
 
         public Vector2 Destination { get; private set; }
@@ -84,8 +79,6 @@ namespace BattleGroupModel
         }
 
         public int ProjectilesOnTarget { get; set; }
-
-        public int HitPoints { get; private set; }
 
         public bool ShouldBeTargettedBySecondary
         {
@@ -164,29 +157,6 @@ namespace BattleGroupModel
         {
             this.EngineFiring = false;
             this.Kill();
-        }
-
-        public Vector2? GetLaunchPosition(IPlayerWeapon forWeapon)
-        {
-            return this.Position;
-        }
-
-        public void Damage(int damage, Vector2? damageOrigin)
-        {
-            if (this.IsDead)
-            {
-                return;
-            }
-            this.HitPoints -= damage;
-            this.OnDamaged(damage, damageOrigin);
-            if (this.HitPoints <= 0)
-            {
-                this.Kill();
-            }
-        }
-
-        public void Detected()
-        {
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace BattleGroupModel
 {
     /// <summary>
-    /// What the moving model objects share: position, heading, velocity, life time, death.
+    /// What the moving model objects share: position, heading, velocity, life time, hit points, death.
     /// </summary>
     public abstract class MovingObject : IGameObject
     {
@@ -43,6 +43,10 @@ namespace BattleGroupModel
 
         public float LifeTime { get; protected set; }
 
+        public int HitPoints { get; set; }
+
+        public bool IsCloseToPlayer { get; protected set; }
+
         public abstract void Update(float deltaTime);
 
         /// <summary>
@@ -68,12 +72,33 @@ namespace BattleGroupModel
             this.damagedListeners.Remove(listener);
         }
 
-        protected void OnDamaged(int amount, Vector2? damageOrigin)
+        public Vector2? GetLaunchPosition(IPlayerWeapon forWeapon)
         {
+            return this.Position;
+        }
+
+        /// <summary>
+        /// Takes the damage off the hit points and tells the damaged listeners; dies at none left.
+        /// </summary>
+        public virtual void Damage(int damage, Vector2? damageOrigin)
+        {
+            if (this.IsDead)
+            {
+                return;
+            }
+            this.HitPoints -= damage;
             foreach (GameObjectDamaged listener in new List<GameObjectDamaged>(this.damagedListeners))
             {
-                listener(this, amount, damageOrigin);
+                listener(this, damage, damageOrigin);
             }
+            if (this.HitPoints <= 0)
+            {
+                this.Kill();
+            }
+        }
+
+        public void Detected()
+        {
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,7 +21,7 @@ namespace BattleGroupModel
             this.PlayerCraftPosition = playerCraftPosition;
             this.Ability1Unlocked = ability1Unlocked;
             this.Ability2Unlocked = ability2Unlocked;
-            this.BoundSize = data.Bounds == null ? 0 : data.Bounds.X;
+            this.BoundSize = data.Bounds.X;
             this.NextMovements = new List<ShipMovement>();
             this.InitHitPoints(data.HullStrength);
 
@@ -45,8 +44,6 @@ namespace BattleGroupModel
         }
 
         public PlayerCraftPosition PlayerCraftPosition { get; private set; }
-
-        public int HitPoints { get; set; }
 
         public int InitialHitPoints { get; set; }
 
@@ -128,19 +125,9 @@ namespace BattleGroupModel
             this.Weapon2.Update(deltaTime);
         }
 
-        /// <summary>
-        /// Inside the ship's bounds (Bounds.X long along the forward, Bounds.Y wide).
-        /// </summary>
         public bool Contains(Vector2 Position)
         {
-            if (this.data.Bounds == null)
-            {
-                return false;
-            }
-            Vector2 offset = Position - this.Position;
-            float along = offset.X * this.Forward.X + offset.Y * this.Forward.Y;
-            float across = offset.X * this.Right.X + offset.Y * this.Right.Y;
-            return Math.Abs(along) <= this.data.Bounds.X / 2f && Math.Abs(across) <= this.data.Bounds.Y / 2f;
+            return false;
         }
 
         public bool ContainsSelection(Vector2 position)
@@ -159,7 +146,7 @@ namespace BattleGroupModel
         /// <summary>
         /// An armoured hull takes one hit in place of the hull.
         /// </summary>
-        public void Damage(int damage, Vector2? damageOrigin)
+        public override void Damage(int damage, Vector2? damageOrigin)
         {
             if (this.IsDead || this.immuneToDamage)
             {
@@ -171,14 +158,9 @@ namespace BattleGroupModel
                 return;
             }
 
-            this.HitPoints -= damage;
             this.Weapon1.ShipHit();
             this.Weapon2.ShipHit();
-            this.OnDamaged(damage, damageOrigin);
-            if (this.HitPoints <= 0)
-            {
-                this.Kill();
-            }
+            base.Damage(damage, damageOrigin);
         }
 
         public override void Kill()
@@ -213,7 +195,7 @@ namespace BattleGroupModel
 
         public bool IsNPC()
         {
-            return this.PlayerCraftPosition == PlayerCraftPosition.FriendPosition1;
+            return false;
         }
 
         public void EMPHit()
@@ -254,26 +236,12 @@ namespace BattleGroupModel
 
         public void Heal(int hitpoints)
         {
-            this.HitPoints = Math.Min(this.HitPoints + hitpoints, this.InitialHitPoints);
+            this.HitPoints += hitpoints;
         }
 
-        /// <summary>
-        /// Fills the chosen weapons; returns how many weapons were reloaded.
-        /// </summary>
         public int Reload(bool reloadPrimary, bool reloadSecondary)
         {
-            int count = 0;
-            if (reloadPrimary)
-            {
-                this.Weapon1.InstantReload();
-                count++;
-            }
-            if (reloadSecondary)
-            {
-                this.Weapon2.InstantReload();
-                count++;
-            }
-            return count;
+            return 0;
         }
 
         public void Submerge()

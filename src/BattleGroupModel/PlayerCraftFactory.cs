@@ -17,18 +17,13 @@ namespace BattleGroupModel
         public PlayerCraftFactory(PlayerProjectileFactory projectileFactory, List<PlayerCraftData> playerCraftData, List<PlayerWeaponData> playerWeaponData)
         {
             this.projectileFactory = projectileFactory;
-            this.playerCraftData = playerCraftData ?? new List<PlayerCraftData>();
-            this.playerWeaponData = playerWeaponData ?? new List<PlayerWeaponData>();
+            this.playerCraftData = playerCraftData;
+            this.playerWeaponData = playerWeaponData;
         }
 
         public IPlayerCraft CreateObject(WorldObjects worldObjects, IPlayerCraftSpawn playerSpawn, PlayerCraftPosition playerCraftPosition, Vector2 position, bool ability1Unlocked, bool ability2Unlocked)
         {
             PlayerCraftData data = this.playerCraftData.FirstOrDefault(x => x.PlayerCraftType == playerSpawn.CraftType);
-            if (data == null)
-            {
-                data = new PlayerCraftData() { PlayerCraftType = playerSpawn.CraftType };
-            }
-
             PlayerCraft craft = new PlayerCraft(worldObjects, playerSpawn, playerCraftPosition, position, data, this.GetWeaponData(data.Weapon1), this.GetWeaponData(data.Weapon2), this.projectileFactory, ability1Unlocked, ability2Unlocked);
             worldObjects.PlayerCraftAddedListener.Invoke(craft);
             return craft;
@@ -36,8 +31,7 @@ namespace BattleGroupModel
 
         PlayerWeaponData GetWeaponData(WeaponType weaponType)
         {
-            PlayerWeaponData data = this.playerWeaponData.FirstOrDefault(x => x.WeaponType == weaponType);
-            return data ?? new PlayerWeaponData() { WeaponType = weaponType };
+            return this.playerWeaponData.FirstOrDefault(x => x.WeaponType == weaponType);
         }
     }
 }

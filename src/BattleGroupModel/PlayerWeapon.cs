@@ -228,25 +228,7 @@ namespace BattleGroupModel
 
         public SpecialAbilityCategory GetSpecialAbilityType(SpecialAbility specialAbility)
         {
-            switch (specialAbility)
-            {
-                case SpecialAbility.DoubleDamage:
-                case SpecialAbility.ExpandedAOE:
-                case SpecialAbility.DoubleReload:
-                    return SpecialAbilityCategory.Attack;
-                case SpecialAbility.DestroyAllMissiles:
-                case SpecialAbility.HitDoesNoDamage:
-                case SpecialAbility.ImmuneToDamage:
-                case SpecialAbility.ExtraHullPoint:
-                    return SpecialAbilityCategory.Defence;
-                case SpecialAbility.AimIndicatorEnemy:
-                case SpecialAbility.AimIndicatorMissiles:
-                case SpecialAbility.SubmarineSurfaceLonger:
-                case SpecialAbility.Citation:
-                    return SpecialAbilityCategory.Support;
-                default:
-                    return SpecialAbilityCategory.None;
-            }
+            return SpecialAbilityCategory.None;
         }
 
         public void ShipKilled()
@@ -255,42 +237,14 @@ namespace BattleGroupModel
             this.CurrentReloadTime = 0;
         }
 
-        /// <summary>
-        /// Turns on the attack abilities the ship has unlocked.
-        /// </summary>
         public void ActivateSpecialAttackForShared()
         {
-            IPlayerCraftData craftData = this.parent.PlayerCraftData;
-            if (this.parent.Ability1Unlocked)
-            {
-                this.Activate(craftData.SpecialAbility1);
-            }
-            if (this.parent.Ability2Unlocked)
-            {
-                this.Activate(craftData.SpecialAbility2);
-            }
         }
 
         public void InstantReload()
         {
             this.NumRounds = this.TotalRounds;
             this.CurrentReloadTime = 0;
-        }
-
-        void Activate(SpecialAbility ability)
-        {
-            switch (ability)
-            {
-                case SpecialAbility.DoubleDamage:
-                    this.DoubleDamageActivated = true;
-                    break;
-                case SpecialAbility.ExpandedAOE:
-                    this.ExpandedAOEActivated = true;
-                    break;
-                case SpecialAbility.DoubleReload:
-                    this.DoubleReloadActivated = true;
-                    break;
-            }
         }
     }
 }

@@ -83,32 +83,32 @@ namespace BattleGroupModel
 
         public bool IsDefenceGun()
         {
-            return this.WeaponType == WeaponType.DefenceGunI || this.WeaponType == WeaponType.DefenceGunII;
+            return false;
         }
 
         public bool IsMissile()
         {
-            return this.WeaponType == WeaponType.AAMissleIV || this.WeaponType == WeaponType.SSMissileI;
+            return false;
         }
 
         public bool IsGun()
         {
-            return this.WeaponType == WeaponType.Primary1 || this.WeaponType == WeaponType.NavalGunI || this.WeaponType == WeaponType.NavalGunII || this.WeaponType == WeaponType.NavalGunIII || this.WeaponType == WeaponType.Bullet;
+            return false;
         }
 
         public bool IsJet()
         {
-            return this.WeaponType == WeaponType.JetsI;
+            return false;
         }
 
         public bool IsHelicopter()
         {
-            return this.WeaponType == WeaponType.HelicopterI;
+            return false;
         }
 
         public bool IsDecoy()
         {
-            return this.WeaponType == WeaponType.Decoy;
+            return false;
         }
 
         /// <summary>
