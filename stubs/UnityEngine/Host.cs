@@ -115,7 +115,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			Broadcast("LateUpdate");
 			Broadcast("OnGUI");
 			GUILayout.EndGUI();
 			foreach (Coroutine c in routines.ToArray())
@@ -678,10 +677,6 @@ namespace UnityEngine
 					list.Add(item is Object && map.TryGetValue(item, out mapped) ? mapped : item);
 				}
 				return list;
-			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-			{
-				return Activator.CreateInstance(type, value);
 			}
 			return value;
 		}
