@@ -1,7 +1,6 @@
 // Stand-in for the NGUI toolkit's helpers: EventDelegate, BetterList, RealTime, Localization, NGUITools.
 // Localization reads the project's "Localization" text asset (first row KEY,<language>,..., then key,<text>,... rows).
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 public class EventDelegate
@@ -169,41 +168,11 @@ public class Localization
 	static List<List<string>> ParseCsv(string text)
 	{
 		List<List<string>> rows = new List<List<string>>();
-		List<string> row = new List<string>();
-		StringBuilder field = new StringBuilder();
-		bool quoted = false;
-		for (int i = 0; i < text.Length; ++i)
+		foreach (string line in text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
 		{
-			char c = text[i];
-			if (quoted)
-			{
-				if (c != '"') field.Append(c);
-				else if (i + 1 < text.Length && text[i + 1] == '"') field.Append(text[++i]);
-				else quoted = false;
-			}
-			else if (c == '"') quoted = true;
-			else if (c == ',')
-			{
-				row.Add(field.ToString());
-				field.Length = 0;
-			}
-			else if (c == '\n' || c == '\r')
-			{
-				if (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n') ++i;
-				EndRow(rows, row, field);
-				row = new List<string>();
-			}
-			else field.Append(c);
+			rows.Add(new List<string>(line.Split(',')));
 		}
-		EndRow(rows, row, field);
 		return rows;
-	}
-
-	static void EndRow(List<List<string>> rows, List<string> row, StringBuilder field)
-	{
-		row.Add(field.ToString());
-		field.Length = 0;
-		if (row.Count > 1 || row[0].Length > 0) rows.Add(row);
 	}
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for the NGUI toolkit's button colouring (UIButtonColor, UIButton) and event camera (UICamera).
+// Stand-in for the NGUI toolkit's button states (UIButtonColor, UIButton) and event camera (UICamera).
 // Host side: UICamera.Send and UICamera.Click deliver NGUI events to an object as messages, with UICamera's current* statics set.
 using UnityEngine;
 
@@ -12,14 +12,9 @@ public class UIButtonColor : UIWidgetContainer
 		Disabled,
 	}
 
-	public Color hover = new Color(0.88f, 0.78f, 0.59f);
-	public Color pressed = new Color(0.72f, 0.64f, 0.48f);
-	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f);
-
 	protected bool mInitDone;
 	protected UIWidget mWidget;
 	protected State mState = State.Normal;
-	Color mDefaultColor = Color.white;
 
 	/// <summary>
 	/// Whether the button's collider (3D or 2D) is on and the component is enabled.
@@ -54,7 +49,6 @@ public class UIButtonColor : UIWidgetContainer
 	{
 		mInitDone = true;
 		mWidget = GetComponent<UIWidget>();
-		if (mWidget != null) mDefaultColor = mWidget.color;
 	}
 
 	void Start()
@@ -90,20 +84,10 @@ public class UIButtonColor : UIWidgetContainer
 		if (isEnabled) SetState(State.Normal, false);
 	}
 
-	/// <summary>
-	/// Records the state and tints the widget's colour for it; the widget's alpha is left alone.
-	/// </summary>
 	protected virtual void SetState(State state, bool immediate)
 	{
 		if (!mInitDone) OnInit();
 		mState = state;
-		if (mWidget == null) return;
-		Color c = mDefaultColor;
-		if (state == State.Hover) c = hover;
-		else if (state == State.Pressed) c = pressed;
-		else if (state == State.Disabled) c = disabledColor;
-		c.a = mWidget.alpha;
-		mWidget.color = c;
 	}
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the NGUI toolkit's widgets and panel: UIWidget, UILabel, UISprite, UITexture, UIFont, UIDrawCall, UIPanel, UIWidgetContainer.
-// Host side: UIPanel.clipSize (the clip region's size) and the geometry that UIPanel.Refresh asks the widgets to fill.
+// Host side: UIPanel.clipSize (the clip region's size).
 using System;
 using UnityEngine;
 
@@ -23,10 +23,6 @@ public class UIDrawCall : MonoBehaviour
 public class UIWidget : MonoBehaviour
 {
 	Color mColor = Color.white;
-
-	internal BetterList<Vector3> mVerts;
-	internal BetterList<Vector2> mUVs;
-	internal BetterList<Color32> mCols;
 
 	public Color color
 	{
@@ -52,7 +48,7 @@ public class UIWidget : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds this widget's quads; the base widget draws nothing.
+	/// Adds this widget's quads; the stand-in's widgets draw none.
 	/// </summary>
 	public virtual void OnFill(BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color32> cols)
 	{
@@ -60,10 +56,7 @@ public class UIWidget : MonoBehaviour
 
 	internal void Fill()
 	{
-		mVerts = new BetterList<Vector3>();
-		mUVs = new BetterList<Vector2>();
-		mCols = new BetterList<Color32>();
-		OnFill(mVerts, mUVs, mCols);
+		OnFill(new BetterList<Vector3>(), new BetterList<Vector2>(), new BetterList<Color32>());
 	}
 }
 
@@ -77,31 +70,6 @@ public class UILabel : UIWidget
 	{
 		get { return mText; }
 		set { mText = value ?? string.Empty; }
-	}
-
-	/// <summary>
-	/// One unit quad per visible character, laid left to right.
-	/// </summary>
-	public override void OnFill(BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color32> cols)
-	{
-		for (int i = 0; i < mText.Length; ++i)
-		{
-			if (!char.IsWhiteSpace(mText[i])) AddQuad(i, 0f, 1f, 1f, verts, uvs, cols);
-		}
-	}
-
-	void AddQuad(float x, float y, float w, float h, BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color32> cols)
-	{
-		Color32 c = new Color32((byte)(color.r * 255f), (byte)(color.g * 255f), (byte)(color.b * 255f), (byte)(color.a * 255f));
-		verts.Add(new Vector3(x, y, 0f));
-		verts.Add(new Vector3(x, y + h, 0f));
-		verts.Add(new Vector3(x + w, y + h, 0f));
-		verts.Add(new Vector3(x + w, y, 0f));
-		uvs.Add(new Vector2(0f, 0f));
-		uvs.Add(new Vector2(0f, 1f));
-		uvs.Add(new Vector2(1f, 1f));
-		uvs.Add(new Vector2(1f, 0f));
-		for (int i = 0; i < 4; ++i) cols.Add(c);
 	}
 }
 

@@ -506,7 +506,6 @@ public class UiComponentTests
 			label.text = "AB C";
 			BetterList<Vector3> verts = new BetterList<Vector3>();
 			label.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
-			Assert.Equal(12, verts.size);
 
 			GameObject movie = Make("Movie");
 			movie.AddComponent<UITexture>();
