@@ -48,7 +48,6 @@ public static class GA_Queue
 	{
 		public Hashtable Parameters;
 		public GA_Submit.CategoryType Category;
-		public bool Stack;
 	}
 
 	public static readonly List<Item> Items = new List<Item>();
@@ -58,7 +57,6 @@ public static class GA_Queue
 		Item item = new Item();
 		item.Parameters = parameters;
 		item.Category = type;
-		item.Stack = stack;
 		Items.Add(item);
 	}
 }

@@ -166,9 +166,6 @@ public class TypewriterEffect : MonoBehaviour
 
 public class ActiveAnimation : MonoBehaviour
 {
-	Animation mAnim;
-	Direction mDirection;
-
 	/// <summary>
 	/// Enables the animation to play in the given direction.
 	/// </summary>
@@ -177,8 +174,6 @@ public class ActiveAnimation : MonoBehaviour
 		if (anim == null) return null;
 		ActiveAnimation aa = anim.gameObject.GetComponent<ActiveAnimation>();
 		if (aa == null) aa = anim.gameObject.AddComponent<ActiveAnimation>();
-		aa.mAnim = anim;
-		aa.mDirection = playDirection;
 		anim.enabled = true;
 		return aa;
 	}

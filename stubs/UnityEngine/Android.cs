@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Android Java bridge: a device stand-in that records every object made, every call, and what startActivity was given.
+// Stand-in for the Unity engine's Android Java bridge: a device stand-in that records every call and what startActivity was given.
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +13,6 @@ namespace UnityEngine
 
 	public class AndroidJavaObject
 	{
-		public static readonly List<AndroidJavaObject> Created = new List<AndroidJavaObject>();
 		public static readonly List<AndroidJavaCall> Calls = new List<AndroidJavaCall>();
 		public static readonly List<object> StartedActivities = new List<object>();
 
@@ -24,7 +23,6 @@ namespace UnityEngine
 		{
 			ClassName = className;
 			Args = args;
-			Created.Add(this);
 		}
 
 		public void Call(string methodName, params object[] args)
@@ -78,7 +76,6 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
-			Created.Clear();
 			Calls.Clear();
 			StartedActivities.Clear();
 		}

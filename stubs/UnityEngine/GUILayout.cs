@@ -5,12 +5,6 @@ namespace UnityEngine
 {
 	public sealed class GUILayoutOption
 	{
-		internal readonly float height;
-
-		internal GUILayoutOption(float height)
-		{
-			this.height = height;
-		}
 	}
 
 	public static class GUILayout
@@ -42,7 +36,7 @@ namespace UnityEngine
 
 		public static GUILayoutOption Height(float height)
 		{
-			return new GUILayoutOption(height);
+			return new GUILayoutOption();
 		}
 
 		internal static void EndGUI()
