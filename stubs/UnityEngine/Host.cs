@@ -117,7 +117,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			Broadcast("LateUpdate");
 			Broadcast("OnGUI");
 			GUILayout.EndGUI();
 			foreach (Coroutine c in routines.ToArray())
@@ -688,10 +687,6 @@ namespace UnityEngine
 					list.Add(item is Object && map.TryGetValue(item, out mapped) ? mapped : item);
 				}
 				return list;
-			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-			{
-				return Activator.CreateInstance(type, value);
 			}
 			return value;
 		}
