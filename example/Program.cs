@@ -5,16 +5,17 @@ using BattleGroupModel;
 using UnityEngine;
 
 /// <summary>
-/// The Unity player's part: builds the main scene's objects, presses Play, holds Fire at the
-/// nearest threat and prints what the battle world holds once a second until a result screen shows.
+/// The Unity player's part: builds the main scene's objects, enters the oil-delivery code given as
+/// the argument, presses Play, holds Fire at the nearest threat and prints what the battle world
+/// holds once a second until a result screen shows.
 /// </summary>
 public static class Program
 {
 	const int FramesPerSecond = 30;
 
-	public static void Main()
+	public static void Main(string[] args)
 	{
-		new GameObject("Main Camera").AddComponent<Camera>();
+		Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
 
 		GameObject menuObject = new GameObject("Menu");
 		Menu menu = menuObject.AddComponent<Menu>();
@@ -22,6 +23,14 @@ public static class Program
 		menu.dataDefaults.reviveButtonTimer = 5f;
 		menu.loseMenu = BuildLoseMenu();
 		menu.winMenu = BuildWinMenu();
+
+		GameObject gameServerPrefab = Host.CreatePrefab("FacebookHelper");
+		gameServerPrefab.AddComponent<GameServer>();
+		Host.RegisterPrefab("FacebookHelper", gameServerPrefab);
+		GameObject oilDelivery = Child(menuObject, "OilDeliveryButton");
+		oilDelivery.layer = LayerMask.NameToLayer("OilDeliveryButton");
+		oilDelivery.AddComponent<Collider>();
+		oilDelivery.AddComponent<OilDeliveryButton>().CameraToUse = camera;
 
 		GameObject worldPrefab = Host.CreatePrefab("GameWorld");
 		GameWorldView worldView = worldPrefab.AddComponent<GameWorldView>();
@@ -37,6 +46,10 @@ public static class Program
 		play.AddComponent<UIButtonEvent>();
 
 		Host.Frame();
+		if (args.Length > 0)
+		{
+			EnterOilDeliveryCode(menu, args[0]);
+		}
 		UICamera.Click(play);
 
 		for (int second = 1; second <= 60; second++)
@@ -61,6 +74,26 @@ public static class Program
 			}
 		}
 		Console.WriteLine("The battle was still running after 60 s.");
+	}
+
+	/// <summary>
+	/// Six clicks on the hidden button at the screen's centre, the code typed and Submit pressed; the
+	/// WWW stand-in finishes in the frame that waits on it, so a second of frames sees the reply handled.
+	/// </summary>
+	static void EnterOilDeliveryCode(Menu menu, string code)
+	{
+		int before = menu.Data.SoftCurrency;
+		Host.MousePosition = new Vector3(480f, 320f, 0f);
+		for (int i = 0; i < 6; i++)
+		{
+			Host.SetMouseButton(0, true);
+			Host.Frame();
+			Host.SetMouseButton(0, false);
+		}
+		Host.TypeText(code);
+		Host.PressGUIButton("Submit");
+		Host.Run(1f);
+		Console.WriteLine(string.Format("Soft currency: {0} -> {1}", before, menu.Data.SoftCurrency));
 	}
 
 	/// <summary>
