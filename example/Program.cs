@@ -70,6 +70,9 @@ public static class Program
 					world.WorldObjects.WorldTime, menu.loseMenu.gameObject.activeSelf ? "lose" : (menu.winMenu.gameObject.activeSelf ? "win" : "no"),
 					scores.TotalPoints, scores.MaxPoints, scores.NumPlanes, scores.NumMissiles, scores.PlayerMissilesLaunched, scores.PlayerMissileHits,
 					scores.PlayerCraftDamagedReceived, scores.PlayerCraftKilled));
+				Console.WriteLine(menu.loseMenu.gameObject.activeSelf
+					? string.Format("Lose screen: {0} | {1}", menu.loseMenu.levelLostLabel.text, menu.loseMenu.unitsDestroyedLabel.text)
+					: string.Format("Win screen: {0} | {1}", menu.winMenu.levelCompletedLabel.text, menu.winMenu.scoreLabel.text));
 				return;
 			}
 		}
@@ -199,6 +202,7 @@ public static class Program
 		lose.ShareGroup = Child(screen, "Share").AddComponent<ShareGroup>();
 		lose.levelLostLabel = Label(screen, "LevelLost");
 		lose.unitsDestroyedLabel = Label(screen, "UnitsDestroyed");
+		lose.unitsDestroyedText = "menu_units_destroyed";
 		lose.softCurrencyGainedLabel = Label(screen, "SoftCurrency");
 		lose.hardCurrencyGainedLabel = Label(screen, "HardCurrency");
 		lose.reviveCostLabel = Label(screen, "ReviveCost");
@@ -228,6 +232,7 @@ public static class Program
 		win.unitsDestroyedText = "{0}% DESTROYED";
 		win.unitsDestroyedText2 = "{0}% DESTROYED (+{1}% BONUS)";
 		win.scoreLabel = Label(screen, "Score");
+		win.scoreText = "SCORE {0}";
 		win.softCurrencyGainedLabel = Label(screen, "SoftCurrency");
 		win.hardCurrencyGainedLabel = Label(screen, "HardCurrency");
 		win.hardCurrencyCounter = Label(screen, "HardCurrencyCounter").gameObject.AddComponent<IntCounter>();
