@@ -26,7 +26,7 @@ public class UICenterOnClickX : MonoBehaviour
 			}
 		} else if (mPanel != null && mPanel.clipping != UIDrawCall.Clipping.None) {
 			Vector3 vector = mPanel.cachedTransform.InverseTransformPoint (transform.position);
-			SpringPanel.Begin (mPanel.cachedGameObject, mPanel.cachedTransform.localPosition - vector, 6f);
+			SpringPanel.Begin (mPanel.cachedGameObject, -vector, 6f);
 		}
 	}
 }

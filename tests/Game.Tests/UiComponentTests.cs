@@ -399,17 +399,20 @@ public class UiComponentTests
 		Host.Run(2f);
 		Assert.Equal(-400f, view.transform.localPosition.x, 2);
 
-		// Without a UICenterOnChildX a clipped panel springs so that the clicked item ends at its centre.
+		// Without a UICenterOnChildX a clipped panel springs so that each clicked item in turn ends at its centre.
 		Host.Reset();
 		GameObject panel = Make("Panel");
 		panel.AddComponent<UIPanel>().clipping = UIDrawCall.Clipping.SoftClip;
-		GameObject item = Make("Item", panel);
-		item.transform.localPosition = new Vector3(240f, 0f, 0f);
-		item.AddComponent<UICenterOnClickX>();
-		Host.Frame();
-		UICamera.Click(item);
-		Host.Run(2f);
-		Assert.Equal(0f, item.transform.position.x, 2);
+		foreach (float x in new float[] { 240f, 360f })
+		{
+			GameObject item = Make("Item" + x, panel);
+			item.transform.localPosition = new Vector3(x, 0f, 0f);
+			item.AddComponent<UICenterOnClickX>();
+			Host.Frame();
+			UICamera.Click(item);
+			Host.Run(2f);
+			Assert.Equal(0f, item.transform.position.x, 2);
+		}
 	}
 
 	[Fact]
