@@ -9,8 +9,9 @@ public class UIButtonEvent : MonoBehaviour
 
 	void Awake ()
 	{
-		// When null, falls back to the object's name, which is sent as the event parameter.
-		if (buttonName == null) {
+		// When null or left empty, falls back to the object's name, which is sent as the event
+		// parameter.
+		if (string.IsNullOrEmpty(buttonName)) {
 			buttonName = gameObject.name;
 		}
 		imageButtonX = GetComponent<UIImageButtonX> ();

@@ -103,17 +103,17 @@ namespace BattleGroupModel
                 }
                 else
                 {
-                    // Unlike the absolute branch, an empty FormationName has no "Default" fallback
-                    // here, so it only matches a formation whose Name is null or empty.
+                    // As in the absolute branch, an empty FormationName means "Default".
                     int count = baseCount + unitCount.RelativeCount;
-                    NamedFormation formation = NamedFormations.Formations.FirstOrDefault(f => f.Name == unitCount.FormationName);
+                    string formationName = string.IsNullOrEmpty(unitCount.FormationName) ? "Default" : unitCount.FormationName;
+                    NamedFormation formation = NamedFormations.Formations.FirstOrDefault(f => f.Name == formationName);
                     if (formation != null)
                     {
                         count /= formation.Positions.Count;
                     }
                     if (formation == null)
                     {
-                        UnityEngine.Debug.LogError(string.Format("No Formation found for: {0}", unitCount.FormationName));
+                        UnityEngine.Debug.LogError(string.Format("No Formation found for: {0}", formationName));
                     }
                     return count;
                 }

@@ -60,6 +60,24 @@ namespace BattleGroupModel
         }
 
         /// <summary>
+        /// True when the target lies inside the circle that a craft at full turn speed (degrees per
+        /// second) flies toward the target's side: turning toward it only circles it, so it can't be
+        /// reached.
+        /// </summary>
+        public static bool IsInsideTurn(Vector2 target, Vector2 position, Vector2 forward, Vector2 right, float speed, float turnSpeed)
+        {
+            if (turnSpeed <= 0)
+            {
+                return false;
+            }
+
+            float radius = (float)(speed * 180.0 / (turnSpeed * Math.PI));
+            Vector2 toTarget = target - position;
+            Vector2 side = right.Normalize() * (toTarget.X * right.X + toTarget.Y * right.Y > 0 ? radius : -radius);
+            return (toTarget - side).Magnitude() < radius;
+        }
+
+        /// <summary>
         /// Rotates counter-clockwise by the given degrees.
         /// </summary>
         internal static Vector2 Rotate(Vector2 v, float degrees)

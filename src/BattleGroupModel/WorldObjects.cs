@@ -699,9 +699,9 @@ namespace BattleGroupModel
 
         public void SetWorldMovement(iVector2 movement)
         {
-            // The current target becomes the blend start point, and resetting the timer starts a
-            // new 4-second interpolation from it.
-            this.lastWorldMovement = this.wantedWorldMovement;
+            // The current movement (the new one when there is none) becomes the blend start
+            // point, and resetting the timer starts a new 4-second interpolation from it.
+            this.lastWorldMovement = this.WorldMovement ?? movement;
             this.wantedWorldMovement = movement;
             this.timeSinceWorldMovementSet = 0;
         }

@@ -18,8 +18,11 @@ public class BattleTests
 		menu.loseMenu = Scenes.BuildLose();
 		menu.winMenu = Scenes.BuildWin();
 		Scenes.BuildWorld(Host.CreatePrefab("SmallShip").AddComponent<PlayerCraftView>());
+		// The Play button as the scene loads it, its name left empty.
 		GameObject play = new GameObject("Play");
-		play.AddComponent<UIButtonEvent>();
+		play.SetActive(false);
+		play.AddComponent<UIButtonEvent>().buttonName = "";
+		play.SetActive(true);
 		Host.Frame();
 		return play;
 	}
@@ -194,6 +197,36 @@ public class BattleTests
 		world.Update(2f, 0, 0);
 		Assert.Equal(4, world.WorldMovement.X);
 		Assert.Equal(2, world.WorldMovement.Y);
+
+		// A new movement mid-blend starts from the blended one, and one after none at all is taken as it is.
+		world.SetWorldMovement(new iVector2(0, 0));
+		Assert.Equal(4, world.WorldMovement.X);
+		Assert.Equal(2, world.WorldMovement.Y);
+		LevelLoading data = LevelLoading.Instance;
+		world = new WorldObjects();
+		world.Init(TestSpawns.PlayerCraftSpawnsList, data.EnemyCraftDataList, data.PlayerCraftDataList, data.PlayerWeaponDataList, null, null, null);
+		world.SetWorldMovement(new iVector2(8, 0));
+		Assert.Equal(8, world.WorldMovement.X);
+	}
+
+	[Fact]
+	public void AWaypointInsideTheTurnIsPassedSoTheCachedPathEnds()
+	{
+		WorldObjects world = World(1);
+		EnemySpawns spawns = new EnemySpawns();
+		EnemySpawn spawn = new EnemySpawn { EnemyType = EnemyType.Fencer, StartPosition = new iVector2(0, 0), Target = null };
+		spawn.Waypoints.Add(new Waypoint { Position = new iVector2(100, 0) });
+		spawn.Waypoints.Add(new Waypoint { Position = new iVector2(110, 30) });
+		spawns.EnemyEvents.Add(spawn);
+		Assert.True(System.Threading.Tasks.Task.Run(delegate { spawns.UpdateCache(world); }).Wait(5000));
+
+		// Without a cache the craft passes it too.
+		EnemyCraft craft = Enemy(world, EnemyType.Fencer, 0, 0, new iVector2(100, 0), new iVector2(110, 30));
+		for (int i = 0; i < 60; i++)
+		{
+			world.Update(1f / 30f, 0, 0);
+		}
+		Assert.Null(craft.CurrentWaypoint);
 	}
 
 	[Fact]

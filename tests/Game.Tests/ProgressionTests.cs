@@ -254,6 +254,14 @@ public class ProgressionTests
 		data.LevelInfo.SpawnInfos[0].DontCountTowardsScore = true;
 		Assert.Equal(165, data.GetMaxPointsForLevel());
 		data.LevelInfo.SpawnInfos[0].DontCountTowardsScore = false;
+
+		// An empty formation name is the Default formation: with a two-craft Default, 6 relative Skyhawks are 3 units.
+		data = LevelLoading.Instance.GetProceduralData(3);
+		List<NamedFormation> formations = data.NamedFormations.Formations;
+		data.NamedFormations = new NamedFormations { Formations = new List<NamedFormation> { formations[2], new NamedFormation { Name = "Default", Positions = formations[1].Positions } } };
+		data.LevelInfo.Phases[0].UnitCounts[0].FormationName = "";
+		Assert.Equal(30, data.GetMaxPointsForLevel());
+		data.LevelInfo.Phases[0].UnitCounts[0].FormationName = "Pair";
 	}
 
 	[Fact]
