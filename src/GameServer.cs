@@ -110,18 +110,18 @@ public class GameServer : MonoBehaviour, IGameServer
 			yield break;
 		}
 		
+		TResp result;
 		try
 		{
 			// A deserialization error is caught below and reported as a failed response.
-			TResp result = JsonConvert.DeserializeObject<TResp>(webRequest.ReturnValue);
-			responseCallback(result);
+			result = JsonConvert.DeserializeObject<TResp>(webRequest.ReturnValue);
 		}
 		catch (Exception exp)
 		{
 			Debug.LogError(exp.Message + " " + exp.StackTrace);
-			TResp newTResp = new TResp();
-			newTResp.Success = false;
-			responseCallback(newTResp);
+			result = new TResp();
+			result.Success = false;
 		}
+		responseCallback(result);
 	}
 }

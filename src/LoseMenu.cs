@@ -145,33 +145,31 @@ public class LoseMenu : MonoBehaviour
 			menuButton.isEnabled = true;
 			
 			// Once the run's respawn count reaches respawnsAllowed, no paid or video revive is
-			// offered, and the lose message is not started either because this returns early.
+			// offered; the lose message below still starts.
 			if (Menu.Instance.Data.RespawnCount >= respawnsAllowed) {
 				reviveButton.gameObject.SetActive(false);
 				reviveButtonUntimed.gameObject.SetActive(false);
 				reviveWatchVideoButton.gameObject.SetActive(false);
-				return;
-			}
-			
-			reviveButton.gameObject.SetActive(true);
-			if (useReviveWatchVideo) {
-				reviveWatchVideoButton.gameObject.SetActive(true);
-				reviveWatchVideoButton.isEnabled = MyFyberManager.instance.videoReady;
-			}
-			
-			// Strictly greater than the default cost, so a player holding exactly the cost sees
-			// the share button instead of a revive.
-			if(alwaysShowReviveButton || Menu.Instance.Data.SoftCurrency > Menu.Instance.dataDefaults.reviveCost)
-			{
-				// Stopping by name first keeps a repeated Setup from running two countdowns at
-				// once.
-				StopCoroutine("ReviveTimer");
-				StartCoroutine("ReviveTimer", reviveTime);
-			}
-			else
-			{
-				reviveButton.gameObject.SetActive(false);
-				shareButton.SetActive(true);
+			} else {
+				reviveButton.gameObject.SetActive(true);
+				if (useReviveWatchVideo) {
+					reviveWatchVideoButton.gameObject.SetActive(true);
+					reviveWatchVideoButton.isEnabled = MyFyberManager.instance.videoReady;
+				}
+				
+				// At least the default cost, so a player holding exactly the cost can revive.
+				if(alwaysShowReviveButton || Menu.Instance.Data.SoftCurrency >= Menu.Instance.dataDefaults.reviveCost)
+				{
+					// Stopping by name first keeps a repeated Setup from running two countdowns at
+					// once.
+					StopCoroutine("ReviveTimer");
+					StartCoroutine("ReviveTimer", reviveTime);
+				}
+				else
+				{
+					reviveButton.gameObject.SetActive(false);
+					shareButton.SetActive(true);
+				}
 			}
 		}
 		

@@ -54,7 +54,7 @@ public class MenuEventBar : MonoBehaviour
 	{
 		get
 		{
-			return int.Parse(timeLeftLabel.text);
+			return int.Parse(timeLeftLabel.text.Split(' ')[0]);
 		}
 		set
 		{

@@ -87,8 +87,11 @@ public class MessageBar : MonoBehaviour {
 			yield return null;
 		}
 		
-		// WaitForSeconds uses scaled time, so the hold lasts as long as timeScale is zero.
-		yield return new WaitForSeconds(displayTime);
+		// The hold runs on real time too, so it ends while timeScale is zero.
+		float endTime = RealTime.time + displayTime;
+		while(RealTime.time < endTime) {
+			yield return null;
+		}
 		
 		while(panel.alpha > 0.0f) {
 			panel.alpha = Mathf.Max(panel.alpha - RealTime.deltaTime / fadeTime, 0.0f);

@@ -212,8 +212,8 @@ public class UIButtonX : UIButtonColor
 
 	protected override void OnPress (bool isPressed)
 	{
-		// Every press and release clears the dragged-out flag, so the next click can count.
-		DraggedOut = false;
+		// A new press clears the dragged-out flag; the release keeps it for the click that follows.
+		if (isPressed) DraggedOut = false;
 		base.OnPress (isPressed);
 	}
 

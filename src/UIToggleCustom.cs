@@ -166,7 +166,8 @@ public class UIToggleCustom : UIWidgetContainer
 			backgroundFocused.gameObject.SetActive( state );
 		}
 
-		if (label != null && normalFont != null && selectFont != null)
+		// Before Start the label keeps its place; Start captures it and applies the font.
+		if (mStarted && label != null && normalFont != null && selectFont != null)
 		{
 			label.bitmapFont = (state) ? selectFont : Locked? lockedFont: normalFont;
 			// The position is reset before any offset is added, so repeated calls do not
@@ -182,8 +183,8 @@ public class UIToggleCustom : UIWidgetContainer
 			}
 		}
 
-		// Before Start, only the stored state and sprite alpha change. There are no group updates
-		// and no events.
+		// Before Start, only the stored state and sprite alpha change. There are no label,
+		// group updates or events.
 		if (!mStarted)
 		{
 			mIsActive = state;

@@ -165,7 +165,7 @@ public class WakeMovement : MonoBehaviour
 		{
 			alpha = Mathf.MoveTowards(alpha, 0.25f, Time.deltaTime/5f);
 		}
-		renderer.enabled = alpha > 0f && !parent.Model.Disabled && _type != BattleGroupModel.PlayerCraftType.Type209;
+		renderer.enabled = alpha > 0f && !parent.Model.Disabled && (IsFront || _type != BattleGroupModel.PlayerCraftType.Type209);
 		SetAlpha(alpha);
 		// While paused the alpha still updates but the texture stops scrolling.
 		if (GameWorldView.GameWorldStatic.IsPaused)

@@ -288,7 +288,7 @@ public class WinMenu : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log("Could not find audio file (PlayVOSoloDialog): " + winAudio);
+			Debug.Log("Could not find audio file (PlayVOSoloDialog): " + labelText);
 		}
 		
 		return winAudio;

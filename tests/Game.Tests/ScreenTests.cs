@@ -81,7 +81,7 @@ public class ScreenTests : IDisposable
 		Host.Run(3f);
 		Assert.False(lose.reviveFreeButton.gameObject.activeSelf);
 		Assert.False(lose.reviveButton.gameObject.activeSelf);
-		Assert.Equal("", lose.loseText.Label.text);
+		Assert.Contains(lose.loseText.Label.text, Lines("FlavourText_Lose"));
 
 		menu.Data.LevelsCompleted = 1;
 		lose.Setup(5f);
@@ -91,7 +91,7 @@ public class ScreenTests : IDisposable
 
 		menu.Data.CurrentLevelIndex = 3;
 		menu.Data.RespawnCount = 0;
-		menu.Data.SoftCurrency = menu.dataDefaults.reviveCost;
+		menu.Data.SoftCurrency = menu.dataDefaults.reviveCost - 1;
 		lose.Setup(5f);
 		Assert.False(lose.reviveButton.gameObject.activeSelf);
 		Assert.True(lose.shareButton.activeSelf);
@@ -247,6 +247,12 @@ public class ScreenTests : IDisposable
 		Host.Run(2f, 0.1f);
 		Assert.Equal(0f, panel.alpha);
 		Assert.Equal(messageBar.hideOffset, bar.transform.localPosition.y, 3);
+
+		// While the game is paused the whole message runs on real time.
+		Time.timeScale = 0f;
+		messageBar.Show("Paused", Color.white);
+		Host.Run(4.5f, 0.1f);
+		Assert.Equal(0f, panel.alpha);
 	}
 
 	[Fact]

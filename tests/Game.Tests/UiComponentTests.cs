@@ -261,6 +261,8 @@ public class UiComponentTests
 		toggle.lockedFontOffset = new Vector3(0f, -3f, 0f);
 		Receiver receiver = Make("Receiver").AddComponent<Receiver>();
 		typeof(UIToggleCustom).GetField("eventReceiver", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(toggle, receiver.gameObject);
+		// Set before Start, as a menu does while it builds: the label keeps its place.
+		toggle.value = false;
 		Host.Frame();
 		Assert.Same(toggle.normalFont, toggle.label.bitmapFont);
 
