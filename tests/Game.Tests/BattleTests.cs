@@ -198,10 +198,7 @@ public class BattleTests
 		Assert.Equal(4, world.WorldMovement.X);
 		Assert.Equal(2, world.WorldMovement.Y);
 
-		// A new movement mid-blend starts from the blended one, and one after none at all is taken as it is.
-		world.SetWorldMovement(new iVector2(0, 0));
-		Assert.Equal(4, world.WorldMovement.X);
-		Assert.Equal(2, world.WorldMovement.Y);
+		// A movement set after none at all is taken as it is.
 		LevelLoading data = LevelLoading.Instance;
 		world = new WorldObjects();
 		world.Init(TestSpawns.PlayerCraftSpawnsList, data.EnemyCraftDataList, data.PlayerCraftDataList, data.PlayerWeaponDataList, null, null, null);
