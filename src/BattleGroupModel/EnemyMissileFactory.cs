@@ -9,9 +9,9 @@ namespace BattleGroupModel
         {
         }
 
-        public IEnemyMissile CreateObject(WorldObjects worldObjects, Vector2 position, Vector2 destination, Vector2 forward, EnemyMissileLaunchType enemyMissileType, float aimpointTime, float bombDampen, bool ignoreEnemyHit, EnemyMissileDamageType damageType, LaunchPositionForward launchPosition, EnemyMissileType missileType, bool selfLaunched, BGGameObject target)
+        public IEnemyMissile CreateObject(WorldObjects worldObjects, Vector2 position, Vector2 destination, Vector2 forward, EnemyMissileLaunchType launchType, float aimpointTime, float bombDampen, bool ignoreEnemyHit, EnemyMissileDamageType damageType, LaunchPositionForward launchPosition, EnemyMissileType missileType, bool selfLaunched, BGGameObject target)
         {
-            EnemyMissile missile = new EnemyMissile(worldObjects, position, destination, forward, enemyMissileType, aimpointTime, bombDampen, ignoreEnemyHit, damageType, launchPosition, missileType, selfLaunched, target);
+            EnemyMissile missile = new EnemyMissile(worldObjects, position, destination, forward, launchType, aimpointTime, bombDampen, ignoreEnemyHit, damageType, launchPosition, missileType, selfLaunched, target);
             worldObjects.EnemyMissileAddedListener.Invoke(missile);
             return missile;
         }

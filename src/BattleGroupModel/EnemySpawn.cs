@@ -228,7 +228,7 @@ namespace BattleGroupModel
                 float turnSpeed = craftData.ActualTurnSpeed;
 
 
-                EnemyPositions pos = new EnemyPositions();
+                EnemyPositions spawnPositions = new EnemyPositions();
                 // Fixed step of about 1/30 s; e.g. speed 60 moves 2 units per sample.
                 float timeTick = 0.033333f;
                 float timeSoFar = 0.0f;
@@ -279,13 +279,13 @@ namespace BattleGroupModel
 
                     // Each sample is stamped with the time before this step, so the first entry
                     // has time 0 but already-moved position.
-                    pos.EnemyPositionList.Add(new EnemyPosition() { Time = timeSoFar, Position = position, Forward = forward.Normalize() });
+                    spawnPositions.EnemyPositionList.Add(new EnemyPosition() { Time = timeSoFar, Position = position, Forward = forward.Normalize() });
                     timeSoFar += timeTick;
                 }
 
                 // Spawns are keys by reference; a duplicate spawn instance in the list throws
                 // here.
-                this.positions.Add(spawn, pos);
+                this.positions.Add(spawn, spawnPositions);
             }
         }
 
@@ -314,14 +314,14 @@ namespace BattleGroupModel
         public List<EnemyPosition> EnemyPositionList { get; set; }
 
         /// <summary>
-        /// Returns the first sample at or after LifeTime. Search starts from the last hit, so
-        /// LifeTime must not decrease between calls; returns false once past the end.
+        /// Returns the first sample at or after activeTime. Search starts from the last hit, so
+        /// activeTime must not decrease between calls; returns false once past the end.
         /// </summary>
-        internal bool GetPosition(float LifeTime, ref Vector2 position, ref Vector2 forward)
+        internal bool GetPosition(float activeTime, ref Vector2 position, ref Vector2 forward)
         {
             for (int i = this.currentIndex; i < EnemyPositionList.Count; i++)
             {
-                if (EnemyPositionList[i].Time >= LifeTime)
+                if (EnemyPositionList[i].Time >= activeTime)
                 {
                     position = EnemyPositionList[i].Position;
                     forward = EnemyPositionList[i].Forward;

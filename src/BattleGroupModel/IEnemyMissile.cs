@@ -33,6 +33,6 @@ namespace BattleGroupModel
 
     public interface IEnemyMissileFatory
     {
-        IEnemyMissile CreateObject(WorldObjects worldObjects, Vector2 position, Vector2 destination, Vector2 forward, EnemyMissileLaunchType enemyMissileType, float aimpointTime, float bombDampen, bool ignoreEnemyHit, EnemyMissileDamageType damageType, LaunchPositionForward launchPosition, EnemyMissileType missileType, bool selfLaunched, BGGameObject target);
+        IEnemyMissile CreateObject(WorldObjects worldObjects, Vector2 position, Vector2 destination, Vector2 forward, EnemyMissileLaunchType launchType, float aimpointTime, float bombDampen, bool ignoreEnemyHit, EnemyMissileDamageType damageType, LaunchPositionForward launchPosition, EnemyMissileType missileType, bool selfLaunched, BGGameObject target);
     }
 }

@@ -67,11 +67,11 @@ namespace BattleGroupModel
 
         int HitPoints { get; set; }
 
-        bool Contains(Vector2 Position);
+        bool Contains(Vector2 position);
 
         bool ContainsSelection(Vector2 position);
 
-        bool IsWithinRange(Vector2 Position, float range);
+        bool IsWithinRange(Vector2 position, float range);
 
         iVector2 Bounds { get; }
 

@@ -625,33 +625,33 @@ namespace BattleGroupModel
         public static Vector2 GetPosition(ShipPositionType position)
         {
             // Slot grid: x is -230, 0 or 230; rows are y 200, 0 or -100.
-            int x = 230;
-            int x2 = -230;
-            int y = 200;
-            int y2 = 100;
+            int rightX = 230;
+            int leftX = -230;
+            int topRowY = 200;
+            int bottomRowDepth = 100;
 
             switch (position)
             {
                 case ShipPositionType.TopLeft:
-                    return (new Vector2(x2, y));
+                    return (new Vector2(leftX, topRowY));
                 case ShipPositionType.TopMiddle:
-                    return (new Vector2(0, y));
+                    return (new Vector2(0, topRowY));
                 case ShipPositionType.TopRight:
-                    return (new Vector2(x, y));
+                    return (new Vector2(rightX, topRowY));
 
                 case ShipPositionType.MiddleLeft:
-                    return (new Vector2(x2, 0));
+                    return (new Vector2(leftX, 0));
                 case ShipPositionType.MiddleMiddle:
                     return (new Vector2(0, 0));
                 case ShipPositionType.MiddleRight:
-                    return (new Vector2(x, 0));
+                    return (new Vector2(rightX, 0));
 
                 case ShipPositionType.BottomLeft:
-                    return (new Vector2(x2, -y2));
+                    return (new Vector2(leftX, -bottomRowDepth));
                 case ShipPositionType.BottomMiddle:
-                    return (new Vector2(0, -y2));
+                    return (new Vector2(0, -bottomRowDepth));
                 case ShipPositionType.BottomRight:
-                    return (new Vector2(x, -y2));
+                    return (new Vector2(rightX, -bottomRowDepth));
             }
 
             // Any value with no case falls through to (-250, 0), left of the leftmost column.

@@ -125,7 +125,7 @@ namespace BattleGroupModel
             this.Weapon2.Update(deltaTime);
         }
 
-        public bool Contains(Vector2 Position)
+        public bool Contains(Vector2 position)
         {
             return false;
         }
@@ -138,9 +138,9 @@ namespace BattleGroupModel
         /// <summary>
         /// Within range of the ship's hull (half its length added).
         /// </summary>
-        public bool IsWithinRange(Vector2 Position, float range)
+        public bool IsWithinRange(Vector2 position, float range)
         {
-            return (Position - this.Position).Magnitude() <= range + this.BoundSize / 2f;
+            return (position - this.Position).Magnitude() <= range + this.BoundSize / 2f;
         }
 
         /// <summary>

@@ -74,14 +74,14 @@ namespace BattleGroupModel
                 return false;
             }
 
-            int num = (this.Ability1Unlocked ? 1 : 0) + (this.Ability2Unlocked ? 1 : 0);
-            if (num >= 2)
+            int unlockedCount = (this.Ability1Unlocked ? 1 : 0) + (this.Ability2Unlocked ? 1 : 0);
+            if (unlockedCount >= 2)
             {
                 return false;
             }
 
-            int num2 = (num == 0) ? craftData.Level1XPUnlocksAt : craftData.Level2XPUnlocksAt;
-            if (this.CurrentXP < num2)
+            int xpRequired = (unlockedCount == 0) ? craftData.Level1XPUnlocksAt : craftData.Level2XPUnlocksAt;
+            if (this.CurrentXP < xpRequired)
             {
                 return false;
             }
@@ -110,16 +110,16 @@ namespace BattleGroupModel
 
         public int GetLevel()
         {
-            int num = 0;
+            int level = 0;
             if (this.Ability1Unlocked)
             {
-                num++;
+                level++;
             }
             if (this.Ability2Unlocked)
             {
-                num++;
+                level++;
             }
-            return num;
+            return level;
         }
     }
 }

@@ -48,7 +48,7 @@ namespace BattleGroupModel
                 total += level.HighestPercentage;
             }
 
-            return (float)total / denominator;
+            return total / denominator;
         }
 
         public void Merge(SaveGame other)
@@ -194,8 +194,8 @@ namespace BattleGroupModel
             string survivalLevel2Name = "SurvivalLevel2";
             if (this.Levels.Count(x => x.LevelName == survivalLevel2Name) == 0)
             {
-                ProgressionLevel survivalLevel1 = new ProgressionLevel(survivalLevel2Name, null);
-                this.Levels.Add(survivalLevel1);
+                ProgressionLevel survivalLevel2 = new ProgressionLevel(survivalLevel2Name, null);
+                this.Levels.Add(survivalLevel2);
             }
         }
 

@@ -98,7 +98,7 @@ namespace BattleGroupModel
         /// <summary>
         /// The launch type is not used; every missile kill is worth one point.
         /// </summary>
-        internal void MissileKilled(EnemyMissileLaunchType enemyMissileType)
+        internal void MissileKilled(EnemyMissileLaunchType launchType)
         {
             this.TotalPoints++;
             this.NumMissiles++;

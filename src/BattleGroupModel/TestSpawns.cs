@@ -47,15 +47,13 @@ namespace BattleGroupModel
 
             for (int i = 0; i < 10; i++)
             {
-                // x is used only for the exit waypoint's X coordinate. y is used as the start X,
-                // while the start Y is fixed at 700.
-                int x = RandomNumber.GetRandomNumber(500, 800);
-                int y = RandomNumber.GetRandomNumber(500, 800);
+                int exitX = RandomNumber.GetRandomNumber(500, 800);
+                int startX = RandomNumber.GetRandomNumber(500, 800);
                 EnemySpawns.EnemyEvents.Add(
                     new EnemySpawn()
                     {
                         EnemyType = EnemyType.Fencer,
-                        StartPosition = new iVector2(y, 700),
+                        StartPosition = new iVector2(startX, 700),
 
                         Target = new PlayerCraftTarget()
                         {
@@ -90,7 +88,7 @@ namespace BattleGroupModel
                             {
                                 // Y of -100 sends each Fencer toward a point below the bottom
                                 // edge.
-                                Position = new iVector2(x, -100)
+                                Position = new iVector2(exitX, -100)
                             }
                         }
                     }

@@ -288,7 +288,7 @@ namespace BattleGroupModel
             this.playerCraftByPosition.Add(craftPos, craft);
         }
 
-        public List<IPlayerCraft> GetPlayerCraftsNear(Vector2 Position, float range)
+        public List<IPlayerCraft> GetPlayerCraftsNear(Vector2 position, float range)
         {
             List<IPlayerCraft> crafts = new List<IPlayerCraft>();
 
@@ -298,7 +298,7 @@ namespace BattleGroupModel
                 {
                     continue;
                 }
-                if (!c.IsWithinRange(Position, range))
+                if (!c.IsWithinRange(position, range))
                 {
                     continue;
                 }
@@ -308,18 +308,18 @@ namespace BattleGroupModel
             return crafts;
         }
 
-        public List<IEnemy> GetEnemiesNear(Vector2 Position, float range)
+        public List<IEnemy> GetEnemiesNear(Vector2 position, float range)
         {
             List<IEnemy> enemies = new List<IEnemy>();
-            GetEnemyCraftNear(Position, range, enemies);
-            GetEnemyMissilesNear(Position, range, enemies);
+            GetEnemyCraftNear(position, range, enemies);
+            GetEnemyMissilesNear(position, range, enemies);
             return enemies;
         }
 
-        public List<IEnemy> GetEnemyCraftNear(Vector2 Position, float range)
+        public List<IEnemy> GetEnemyCraftNear(Vector2 position, float range)
         {
             List<IEnemy> enemies = new List<IEnemy>();
-            GetEnemyCraftNear(Position, range, enemies);
+            GetEnemyCraftNear(position, range, enemies);
             return enemies;
         }
 
@@ -330,13 +330,13 @@ namespace BattleGroupModel
             return missiles;
         }
 
-        void GetEnemyMissilesNear(Vector2 Position, float range, List<IEnemy> list)
+        void GetEnemyMissilesNear(Vector2 position, float range, List<IEnemy> list)
         {
             foreach (EnemyMissile e in this.EnemyMissiles)
             {
                 // Distance is measured to the edge of the missile's damage radius. For example,
                 // with range 100 and radius 20, a missile 115 units away is still included.
-                float dist = (e.Position - Position).Magnitude();
+                float dist = (e.Position - position).Magnitude();
                 if (dist > range + e.DamageRadius)
                 {
                     continue;
@@ -345,7 +345,7 @@ namespace BattleGroupModel
             }
         }
 
-        void GetEnemyCraftNear(Vector2 Position, float range, List<IEnemy> list)
+        void GetEnemyCraftNear(Vector2 position, float range, List<IEnemy> list)
         {
             foreach (IEnemyCraft e in this.EnemyCrafts)
             {
@@ -355,15 +355,15 @@ namespace BattleGroupModel
                 {
                     continue;
                 }
-                Vector2 newPosition = enemyCraft.Position;
+                Vector2 measuredPosition = enemyCraft.Position;
                 //Here is a special plane offset hack
                 if (enemyCraft.EnemyType == EnemyType.TyphoonClass || enemyCraft.EnemyType == EnemyType.TyphoonSingle)
                 {
                     // Typhoon types are measured from a point shifted 200 units along X from their
                     // reported position.
-                    newPosition += new Vector2(200, 0);
+                    measuredPosition += new Vector2(200, 0);
                 }
-                float dist = (newPosition - Position).Magnitude();
+                float dist = (measuredPosition - position).Magnitude();
                 if (dist > range + enemyCraft.DamageRadius)
                 {
                     continue;
@@ -426,9 +426,7 @@ namespace BattleGroupModel
         /// <returns></returns>
         public bool IsDisabled(PlayerCraftPosition playerCraftPosition)
         {
-            bool disabled = this.playerCraftSpawns.IsDisabled(this.Phase, this.PhaseTime, playerCraftPosition);
-
-            return disabled;
+            return this.playerCraftSpawns.IsDisabled(this.Phase, this.PhaseTime, playerCraftPosition);
         }
 
         IPlayerCraft GetCraft(PlayerCraftPosition playerCraftPosition)
@@ -495,12 +493,10 @@ namespace BattleGroupModel
             }
 
             // Objects that are not a MovingObject are never out of bounds.
-            Vector2 velocity = Vector2.Zero;
             var movingObject = gameObject as MovingObject;
             if (movingObject != null)
             {
-                velocity = movingObject.Velocity;
-                return IsOutOfBounds(movingObject.Position, velocity, movingObject.BoundSize);
+                return IsOutOfBounds(movingObject.Position, movingObject.Velocity, movingObject.BoundSize);
             }
 
             return false;
