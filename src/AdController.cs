@@ -28,9 +28,9 @@ public class AdController : MonoBehaviour
     /// <summary>
     /// Currency is added only when the playback callback reports true.
     /// </summary>
-    void RewardPlayer(bool b)
+    void RewardPlayer(bool watched)
     {
-        if (b) {
+        if (watched) {
             Menu.Instance.AddSoftCurrenct (videoOilReward);
         }
     }

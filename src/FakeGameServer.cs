@@ -28,12 +28,12 @@ public class FakeGameServer : IGameServer
 		// nothing, no need to get anny response from fake :)
 	}
 
-	public void GetCurrentEvent(GetCurrentEventRequest request, System.Action<GetCurrentEventResponse> response)
+	public void GetCurrentEvent(GetCurrentEventRequest request, System.Action<GetCurrentEventResponse> responseCallback)
 	{
 		
 	}
 
-	public void GetOilDelivery(GetOilDeliveryRequest request, System.Action<GetOilDeliveryResponse> response)
+	public void GetOilDelivery(GetOilDeliveryRequest request, System.Action<GetOilDeliveryResponse> responseCallback)
 	{
 		
 	}

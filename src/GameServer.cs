@@ -103,9 +103,9 @@ public class GameServer : MonoBehaviour, IGameServer
 			Debug.Log(webRequest.Success + " " + webRequest.Error + " " + webRequest.ErrorCode);
 			
 			// A default response marked as failed is built so the caller always gets a callback.
-			TResp newTResp = new TResp();
-			newTResp.Success = false;
-			responseCallback(newTResp);
+			TResp failedResponse = new TResp();
+			failedResponse.Success = false;
+			responseCallback(failedResponse);
 			
 			yield break;
 		}

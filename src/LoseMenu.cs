@@ -200,9 +200,9 @@ public class LoseMenu : MonoBehaviour
 			}
 		}
 		Menu.Instance.Data.LastLoseTextIndex = index;
-		string loseTextTemp = loseTextOptions[index];
+		string loseTextKey = loseTextOptions[index];
 		
-		loseText.Label.text = Localization.Get(loseTextTemp);
+		loseText.Label.text = Localization.Get(loseTextKey);
 		loseText.Play (true);
 		WinMenu.StopRecording ();
 	}

@@ -46,7 +46,7 @@ public class MenuEventBar : MonoBehaviour
 		}
 		set
 		{
-			activationCostLabel.text = string.Empty + value.ToString(Localization.Get("NumberFormat"));
+			activationCostLabel.text = value.ToString(Localization.Get("NumberFormat"));
 		}
 	}
 

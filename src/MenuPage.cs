@@ -118,12 +118,12 @@ public class MenuPage : MonoBehaviour
 		}
 	}
 
-	void ActivateColliders(bool activate, string exception)
+	void ActivateColliders(bool activate, string excludedName)
 	{
 		Collider[] allColliders = gameObject.GetComponentsInChildren<Collider>();
 		foreach (Collider c in allColliders)
 		{
-			if (c.gameObject.name != exception)
+			if (c.gameObject.name != excludedName)
 				c.enabled = activate;
 		}
 	}

@@ -93,7 +93,7 @@ public class MenuSlotBar : MonoBehaviour
 		set
 		{
 			hardCost = value;
-			hardCostLabel.text = string.Empty + hardCost.ToString(Localization.Get("NumberFormat"));
+			hardCostLabel.text = hardCost.ToString(Localization.Get("NumberFormat"));
 			// A zero cost hides its label, which is how SetData shows a single price.
 			hardCostLabel.gameObject.SetActive(hardCost > 0);
 		}
@@ -108,7 +108,7 @@ public class MenuSlotBar : MonoBehaviour
 		set
 		{
 			softCost = value;
-			softCostLabel.text = string.Empty + softCost.ToString(Localization.Get("NumberFormat"));
+			softCostLabel.text = softCost.ToString(Localization.Get("NumberFormat"));
 			softCostLabel.gameObject.SetActive(softCost > 0);
 		}
 	}
@@ -177,8 +177,8 @@ public class MenuSlotBar : MonoBehaviour
 		// One-second cycle on unscaled time. sin + 0.5 spans -0.5 to 1.5, and Color.Lerp clamps to
 		// 0..1, so the colour holds at each end for part of every cycle.
 		float t = RealTime.time % 1f;
-		float t2 = Mathf.Sin(t * 3.1415927f * 2) + 0.5f;
-		background.color = Color.Lerp(startColor, glowColor, t2);
+		float glowBlend = Mathf.Sin(t * Mathf.PI * 2) + 0.5f;
+		background.color = Color.Lerp(startColor, glowColor, glowBlend);
 	}
 
 	public void OnCountChanged(int count)

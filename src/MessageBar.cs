@@ -108,10 +108,10 @@ public class MessageBar : MonoBehaviour {
 	/// <summary>
 	/// Update position.
 	/// </summary>
-	private void UpdatePosition(float scale) {
+	private void UpdatePosition(float alpha) {
 		Vector3 localPosition = this.transform.localPosition;
 		// Alpha 0 puts the bar hideOffset above its rest, e.g. 64 units; alpha 1 puts it at y 0.
-		localPosition.y = (1.0f - scale) * hideOffset;
+		localPosition.y = (1.0f - alpha) * hideOffset;
 		
 		this.transform.localPosition = localPosition;
 	}

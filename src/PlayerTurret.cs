@@ -183,11 +183,11 @@ public class PlayerTurret : MonoBehaviour {
       return;
     }
 
-    Vector3 pos = _aimPos.Value - transform.position;
-    pos.z = 0;
-    pos.Normalize();
+    Vector3 aimDirection = _aimPos.Value - transform.position;
+    aimDirection.z = 0;
+    aimDirection.Normalize();
 
-    Vector3 rotate = Vector3.RotateTowards(transform.up, pos, Mathf.PI * RealTime.deltaTime * 5, 0);
+    Vector3 rotate = Vector3.RotateTowards(transform.up, aimDirection, Mathf.PI * RealTime.deltaTime * 5, 0);
     transform.rotation = Quaternion.LookRotation(Vector3.forward, rotate);
   }
 }

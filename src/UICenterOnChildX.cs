@@ -79,11 +79,11 @@ public class UICenterOnChildX : MonoBehaviour
 		float min = float.MaxValue;
 		Transform closest = null;
 		Transform myTrans = transform;
-		int i = 0;
+		int closestIndex = 0;
 
 		// Determine the closest child to the panel's center
-		for (int b = 0, imax = myTrans.childCount; b < imax; b++) {
-			Transform t = myTrans.GetChild (b);
+		for (int i = 0, imax = myTrans.childCount; i < imax; i++) {
+			Transform t = myTrans.GetChild (i);
 
 			float sqrDist = Vector3.SqrMagnitude (t.position - pickingPoint);
 			if (sqrDist < min) {
@@ -91,7 +91,7 @@ public class UICenterOnChildX : MonoBehaviour
 				if (t.GetComponent<UIIgnoreChild> () == null) {
 					min = sqrDist;
 					closest = t;
-					i = b;
+					closestIndex = i;
 				}
 			}
 		}
@@ -100,17 +100,17 @@ public class UICenterOnChildX : MonoBehaviour
 		if (nextPageThreshold > 0f) {
 			// Paging applies only when the nearest child is the one already centered, meaning the
 			// drag did not reach another child on its own.
-			if (UICamera.currentTouch != null && mCenteredObject != null && mCenteredObject.transform == myTrans.GetChild (i)) {
+			if (UICamera.currentTouch != null && mCenteredObject != null && mCenteredObject.transform == myTrans.GetChild (closestIndex)) {
 				Vector2 totalDelta = UICamera.currentTouch.totalDelta;
 				// A drag right past the threshold moves to the previous child and a drag left
 				// moves to the next, stopping at the ends. For example, with threshold 50 and
 				// totalDelta.x 80 while child 3 is centered, child 2 is centered.
 				if (totalDelta.x > nextPageThreshold) {
-					if (i > 0)
-						closest = myTrans.GetChild (i - 1);
+					if (closestIndex > 0)
+						closest = myTrans.GetChild (closestIndex - 1);
 				} else if (totalDelta.x < -nextPageThreshold) {
-					if (i < myTrans.childCount - 1)
-						closest = myTrans.GetChild (i + 1);
+					if (closestIndex < myTrans.childCount - 1)
+						closest = myTrans.GetChild (closestIndex + 1);
 				}
 			}
 		}

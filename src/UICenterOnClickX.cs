@@ -25,8 +25,8 @@ public class UICenterOnClickX : MonoBehaviour
 				mCenter.CenterOn (transform);
 			}
 		} else if (mPanel != null && mPanel.clipping != UIDrawCall.Clipping.None) {
-			Vector3 vector = mPanel.cachedTransform.InverseTransformPoint (transform.position);
-			SpringPanel.Begin (mPanel.cachedGameObject, -vector, 6f);
+			Vector3 offset = mPanel.cachedTransform.InverseTransformPoint (transform.position);
+			SpringPanel.Begin (mPanel.cachedGameObject, -offset, 6f);
 		}
 	}
 }

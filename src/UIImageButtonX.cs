@@ -44,16 +44,16 @@ public class UIImageButtonX : MonoBehaviour
 			// Reading this also reapplies alpha and fonts, so every read brings the visuals in
 			// line with the collider.
 			var collider = GetComponent<Collider> ();
-			var value = (collider != null && collider.enabled);
+			var colliderEnabled = (collider != null && collider.enabled);
 
 			if (widget != null) {
-				widget.alpha = value ? 1f : disabledAlpha;
+				widget.alpha = colliderEnabled ? 1f : disabledAlpha;
 			}
 			if (Labels != null && font != null && disabledFont != null) {
 				foreach (UILabel label in Labels) 
-					label.bitmapFont = value ? font : disabledFont;
+					label.bitmapFont = colliderEnabled ? font : disabledFont;
 			}
-			return value;
+			return colliderEnabled;
 		}
 		set
 		{

@@ -199,9 +199,9 @@ public class WakeMovement : MonoBehaviour
 		if (deltaPos.sqrMagnitude == 0f) return shipVelocity;
 		var forwardVector = parent.transform.right;
 		var angle = Vector3.Angle(forwardVector, deltaPos);
-		var newFactor = (90f - angle)/90f;
-		var result = newFactor*deltaPos.magnitude/Time.deltaTime;
-		shipVelocity += result;
+		var forwardFactor = (90f - angle)/90f;
+		var ownSpeed = forwardFactor*deltaPos.magnitude/Time.deltaTime;
+		shipVelocity += ownSpeed;
 		return shipVelocity;
 	}
 }

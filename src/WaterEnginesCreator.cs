@@ -64,9 +64,9 @@ public class WaterEnginesCreator : MonoBehaviour
 		AddEffect(WaterFrontWakeMediumRPrefab, new Vector3(0f, localFPos, z: 0f));
 	}
 
-	private void AddEffect(ParticleSystem waterParticlePrefab, Vector3 localpos)
+	private void AddEffect(ParticleSystem prefab, Vector3 localpos)
 	{
-		var water = (ParticleSystem) Instantiate(waterParticlePrefab);
+		var water = (ParticleSystem) Instantiate(prefab);
 		water.transform.parent = transform;
 		water.transform.localPosition = localpos;
 		water.renderer.sortingLayerName = "WaterEffects";
@@ -87,16 +87,16 @@ public class WaterEnginesCreator : MonoBehaviour
 	private bool _firstCall = true;
 	private void Update()
 	{
-		bool isValid = true;
+		bool hasWorld = true;
 		if(GameWorldView.GameWorldStatic == null || GameWorldView.GameWorldStatic.WorldObjects == null)
 		{
-			isValid = false;
+			hasWorld = false;
 		}
 		// Speed of 25 maps to alpha 1: e.g. world speed 10 gives alpha 0.4. Without a world, alpha
 		// is 1.
-		float delta = 25f;
-		var velocity = isValid ? Mathf.Abs((float)GameWorldView.GameWorldStatic.WorldObjects.WorldMovement.X) : delta;
-		float waterAlpha = velocity / delta;
+		float fullAlphaSpeed = 25f;
+		var velocity = hasWorld ? Mathf.Abs(GameWorldView.GameWorldStatic.WorldObjects.WorldMovement.X) : fullAlphaSpeed;
+		float waterAlpha = velocity / fullAlphaSpeed;
 
 		if(Ship.CraftType == BattleGroupModel.PlayerCraftType.Type209
 			|| Sinking

@@ -67,15 +67,6 @@ public class WeatherEffect : MonoBehaviour
 
 	private IEnumerator ShowWeatherInternal()
 	{
-		// This local tileset is not used below; the sprite prefix comes from TileSetOverride
-		// alone.
-		TileSet tileset = TileSet.Snow;
-		LandCreator landCreator = FindObjectOfType<LandCreator>();
-		if(landCreator != null)
-		{
-			tileset = landCreator.TileSet;
-		}
-
 		// Frame names use two digits, e.g. weather_rain_01 to weather_rain_04.
 		string prefix = TileSetOverride == TileSet.Snow ? "weather_snow_{0:00}" : "weather_rain_{0:00}";
 

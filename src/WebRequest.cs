@@ -114,10 +114,10 @@ public class WebRequest
 		const string errorPrefix = "Er:";
 		// Math.Min keeps Substring in range for short replies, e.g. "Ok" yields "Ok", which
 		// matches neither prefix.
-		string returnedPrefx = resultText.Substring(0, Math.Min(resultText.Length, successPrefix.Length));
-		if (returnedPrefx != successPrefix)
+		string returnedPrefix = resultText.Substring(0, Math.Min(resultText.Length, successPrefix.Length));
+		if (returnedPrefix != successPrefix)
 		{
-			if (returnedPrefx != errorPrefix)
+			if (returnedPrefix != errorPrefix)
 			{
 				// unknown error prefix
 				ErrorCode = WebRequestErrorCode.UnknownError;

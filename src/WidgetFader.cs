@@ -21,7 +21,7 @@ public class WidgetFader : MonoBehaviour
 	{
 		if(!string.IsNullOrEmpty(eventToListenFor))
 		{
-			EventManager.Get().Add(eventToListenFor, new EventManager.EventCallback(Fade));
+			EventManager.Get().Add(eventToListenFor, Fade);
 		}
 	}
 

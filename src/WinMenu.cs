@@ -233,11 +233,11 @@ public class WinMenu : MonoBehaviour
 		
 		// Get current text
 		Menu.Instance.Data.LastWinTextIndex = winTextIndex;
-		string winTextTemp = winTextOptions[winTextIndex];
-		winText.Label.text = Localization.Get(winTextTemp);
+		string winTextKey = winTextOptions[winTextIndex];
+		winText.Label.text = Localization.Get(winTextKey);
 		// If Play already started the voice line, the audioPlayed flag keeps it from playing a
 		// second time.
-		string audioName = PlayWinAudio(winTextTemp);
+		string audioName = PlayWinAudio(winTextKey);
 
 		winText.Play(audioName == null);
 		winText.FinishEarly();
@@ -319,9 +319,9 @@ public class WinMenu : MonoBehaviour
 			yield return null;
 		}
 
-		string winTextTemp = winTextOptions[winTextIndex];
-		winText.Label.text = Localization.Get(winTextTemp);
-		string audioName = PlayWinAudio(winTextTemp);
+		string winTextKey = winTextOptions[winTextIndex];
+		winText.Label.text = Localization.Get(winTextKey);
+		string audioName = PlayWinAudio(winTextKey);
 
 		winText.Play(audioName == null);
 
@@ -414,7 +414,7 @@ public class WinMenu : MonoBehaviour
 			unitsDestroyedLabel.text = string.Format(totalPercent >= bonusStarPercent ? Localization.Get (unitsDestroyedText2) : Localization.Get (unitsDestroyedText), totalPercent, bonusPercentCounter);
 
 			// Update stars
-			int starRevealed = RevealStars(percentDestroyed + bonusPercentCounter);
+			RevealStars(percentDestroyed + bonusPercentCounter);
 
 			// starsUpgraded makes sure FourStars starts at most once per count-up.
 			if (!starsUpgraded && percentDestroyed + bonusPercentCounter >= Menu.Instance.dataDefaults.bonusStarPercentage)

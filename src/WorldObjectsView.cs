@@ -48,7 +48,7 @@ public class WorldObjectsView
 			_playerCrafts.Remove(p);
 			// The map entry is removed before Kill, so the view stops being synced whatever Kill
 			// returns.
-			if (playerCraftView != null && !playerCraftView.Kill()) return;
+			if (playerCraftView != null) playerCraftView.Kill();
 		});
 
 		_worldObjects.EnemyAddedListener.Add(p =>
@@ -72,7 +72,7 @@ public class WorldObjectsView
 			}
 			var enemyView = _enemyCrafts[p];
 			_enemyCrafts.Remove(p);
-			if (enemyView != null && !enemyView.Kill()) return;
+			if (enemyView != null) enemyView.Kill();
 		});
 
 		_worldObjects.PlayerProjectileAddedListener.Add(p =>
@@ -94,9 +94,9 @@ public class WorldObjectsView
 			{
 				return;
 			}
-			var projectdileView = _playerProjectiles[p];
+			var projectileView = _playerProjectiles[p];
 			_playerProjectiles.Remove(p);
-			if (projectdileView != null && !projectdileView.Kill()) return;
+			if (projectileView != null) projectileView.Kill();
 		});
 
 		_worldObjects.EnemyMissileAddedListener.Add(p =>
@@ -120,8 +120,7 @@ public class WorldObjectsView
 			}
 			var missileView = _enemyMissiles[p];
 			_enemyMissiles.Remove(p);
-			if (missileView == null) return;
-			if (!missileView.Kill()) return;
+			if (missileView != null) missileView.Kill();
 		});
 	}
 
@@ -141,34 +140,34 @@ public class WorldObjectsView
 			keyValuePair.Value.UpdatePositionFromModel(false);
 		}
 
-		foreach (KeyValuePair<EnemyCraft, EnemyCraftView> keyValuePair2 in _enemyCrafts)
+		foreach (KeyValuePair<EnemyCraft, EnemyCraftView> keyValuePair in _enemyCrafts)
 		{
-			if (keyValuePair2.Value == null)
+			if (keyValuePair.Value == null)
 			{
 				continue;
 			}
-			keyValuePair2.Value.Model = keyValuePair2.Key;
-			keyValuePair2.Value.UpdatePositionFromModel(false);
+			keyValuePair.Value.Model = keyValuePair.Key;
+			keyValuePair.Value.UpdatePositionFromModel(false);
 		}
 
-		foreach (KeyValuePair<PlayerProjectile, PlayerProjectileView> keyValuePair3 in _playerProjectiles)
+		foreach (KeyValuePair<PlayerProjectile, PlayerProjectileView> keyValuePair in _playerProjectiles)
 		{
-			if (keyValuePair3.Value == null)
+			if (keyValuePair.Value == null)
 			{
 				continue;
 			}
-			keyValuePair3.Value.Model = keyValuePair3.Key;
-			keyValuePair3.Value.UpdatePositionFromModel(false);
+			keyValuePair.Value.Model = keyValuePair.Key;
+			keyValuePair.Value.UpdatePositionFromModel(false);
 		}
 
-		foreach (KeyValuePair<EnemyMissile, EnemyMissileView> keyValuePair4 in _enemyMissiles)
+		foreach (KeyValuePair<EnemyMissile, EnemyMissileView> keyValuePair in _enemyMissiles)
 		{
-			if (keyValuePair4.Value == null)
+			if (keyValuePair.Value == null)
 			{
 				continue;
 			}
-			keyValuePair4.Value.Model = keyValuePair4.Key;
-			keyValuePair4.Value.UpdatePositionFromModel(false);
+			keyValuePair.Value.Model = keyValuePair.Key;
+			keyValuePair.Value.UpdatePositionFromModel(false);
 		}
 	}
 }
