@@ -58,7 +58,7 @@ public class MenuEventBar : MonoBehaviour
 		}
 		set
 		{
-			// Singular only for exactly 1; 0 and negative values use the plural.
+			// Plural only above 1; 1, 0 and negative values use the singular.
 			timeLeftLabel.text = value + (value > 1 ? " HOURS REMAINING" : " HOUR REMAINING");
 		}
 	}

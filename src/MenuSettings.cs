@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the particle density and water quality choices; both start null.
+/// Holds the particle density and water quality choices; both start at Low.
 /// </summary>
 public class MenuSettings
 {

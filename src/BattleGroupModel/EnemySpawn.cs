@@ -249,9 +249,9 @@ namespace BattleGroupModel
                     if (nextWaypointPosition != null)
                     {
                         Vector2? direction = TurnHelper.DirectionToTarget(nextWaypointPosition, position);
-                        // A waypoint counts as reached within 0.1 units, or when it lies inside
-                        // the craft's turn and can't be reached; the loop then moves to the next
-                        // one without advancing time.
+                        // A waypoint counts as reached once DirectionToTarget gives no direction, or
+                        // when it lies inside the craft's turn and can't be reached; the loop then
+                        // moves to the next one without advancing time.
                         if (direction.Value.Magnitude() < 0.1f || TurnHelper.IsInsideTurn(nextWaypointPosition.Value, position, forward, forward.GetPerpendicular(), speed, turnSpeed))
                         {
                             ++nextIndex;
