@@ -208,7 +208,7 @@ namespace BattleGroupModel
             while (this.movementCache == null && this.waypointIndex < this.spawn.Waypoints.Count)
             {
                 target = this.worldObjects.GetPosition(this.spawn.Waypoints[this.waypointIndex]);
-                if (target != null && TurnHelper.DirectionToTarget(target, this.Position).Value.Magnitude() >= 0.1f && !TurnHelper.IsInsideTurn(target.Value, this.Position, this.Forward, this.Right, this.Speed, this.data.ActualTurnSpeed))
+                if (target != null && TurnHelper.DirectionToTarget(target, this.Position).Value.Magnitude() >= 0.1f && !TurnHelper.IsInsideTurn(target.Value, this.Position, this.Right, this.Speed, this.data.ActualTurnSpeed))
                 {
                     break;
                 }

@@ -252,7 +252,7 @@ namespace BattleGroupModel
                         // A waypoint counts as reached once DirectionToTarget gives no direction, or
                         // when it lies inside the craft's turn and can't be reached; the loop then
                         // moves to the next one without advancing time.
-                        if (direction.Value.Magnitude() < 0.1f || TurnHelper.IsInsideTurn(nextWaypointPosition.Value, position, forward, forward.GetPerpendicular(), speed, turnSpeed))
+                        if (direction.Value.Magnitude() < 0.1f || TurnHelper.IsInsideTurn(nextWaypointPosition.Value, position, forward.GetPerpendicular(), speed, turnSpeed))
                         {
                             ++nextIndex;
                             continue;

@@ -54,7 +54,7 @@ namespace BattleGroupModel
                 return wanted;
             }
 
-            bool toRight = toTarget.X * right.X + toTarget.Y * right.Y > 0;
+            bool toRight = IsToRight(toTarget, right);
             turnDir = toRight ? TurnDir.Right : TurnDir.Left;
             return Rotate(current, toRight ? -maxTurn : maxTurn);
         }
@@ -64,7 +64,7 @@ namespace BattleGroupModel
         /// second) flies toward the target's side: turning toward it only circles it, so it can't be
         /// reached.
         /// </summary>
-        public static bool IsInsideTurn(Vector2 target, Vector2 position, Vector2 forward, Vector2 right, float speed, float turnSpeed)
+        public static bool IsInsideTurn(Vector2 target, Vector2 position, Vector2 right, float speed, float turnSpeed)
         {
             if (turnSpeed <= 0)
             {
@@ -73,8 +73,13 @@ namespace BattleGroupModel
 
             float radius = (float)(speed * 180.0 / (turnSpeed * Math.PI));
             Vector2 toTarget = target - position;
-            Vector2 side = right.Normalize() * (toTarget.X * right.X + toTarget.Y * right.Y > 0 ? radius : -radius);
+            Vector2 side = right.Normalize() * (IsToRight(toTarget, right) ? radius : -radius);
             return (toTarget - side).Magnitude() < radius;
+        }
+
+        static bool IsToRight(Vector2 toTarget, Vector2 right)
+        {
+            return toTarget.X * right.X + toTarget.Y * right.Y > 0;
         }
 
         /// <summary>
