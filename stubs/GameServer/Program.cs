@@ -67,30 +67,37 @@ namespace StandIns
 		{
 			while (true)
 			{
-				HttpListenerContext context;
+				// Stop can close the listener while a request is still being answered; either way
+				// the loop ends once the listener is closed.
 				try
 				{
-					context = listener.GetContext();
+					HttpListenerContext context = listener.GetContext();
+					string path = context.Request.Url.AbsolutePath;
+					const string prefix = "/home/";
+					string reply = null;
+					if (context.Request.HttpMethod == "POST" && path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
+					{
+						string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+						reply = Answer(path.Substring(prefix.Length), HttpUtility.ParseQueryString(body)["request"]);
+					}
+					context.Response.StatusCode = reply == null ? 404 : 200;
+					context.Response.ContentType = "text/plain; charset=utf-8";
+					context.Response.Close(Encoding.UTF8.GetBytes(reply ?? "Not found"), false);
 				}
 				catch (HttpListenerException)
 				{
-					return;
+					if (!listener.IsListening)
+					{
+						return;
+					}
 				}
 				catch (ObjectDisposedException)
 				{
-					return;
+					if (!listener.IsListening)
+					{
+						return;
+					}
 				}
-				string path = context.Request.Url.AbsolutePath;
-				const string prefix = "/home/";
-				string reply = null;
-				if (context.Request.HttpMethod == "POST" && path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
-				{
-					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-					reply = Answer(path.Substring(prefix.Length), HttpUtility.ParseQueryString(body)["request"]);
-				}
-				context.Response.StatusCode = reply == null ? 404 : 200;
-				context.Response.ContentType = "text/plain; charset=utf-8";
-				context.Response.Close(Encoding.UTF8.GetBytes(reply ?? "Not found"), false);
 			}
 		}
 
